@@ -56,6 +56,7 @@ public class CmnConfig : MonoSingleton<CmnConfig>
 		NETWORK,	// 対戦モード.
 		REPLAY,		// リプレイ.
 		DEMO,		// デモ.
+		NORMAL,		// 通常.
 		MAX
 	};
 

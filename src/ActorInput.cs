@@ -1,0 +1,4 @@
+public class ActorInput
+{
+	public enum TYPE { NO, USER, AI, REPLAY, DEBUG }
+}

@@ -1,0 +1,7 @@
+public class BattleDebugMenu : MenuBase
+{
+	public bool isDecide { get { return false; } }
+	public int cursor;
+	public bool isDemo;
+	public bool isMock;
+}

@@ -1,0 +1,6 @@
+public class BattleSeqContinue : MenuBase
+{
+	public enum MENU { RETRY, END, MAX }
+	public MENU menu;
+	public bool isFinish { get { return false; } }
+}

@@ -1,0 +1,6 @@
+public class BattleSeqPause : MenuBase
+{
+	public enum MENU { RESUME, END, MAX }
+	public MENU menu;
+	public bool isFinish { get { return false; } }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// エフェクト管理
+/// </summary>
+public class EffectManager : Singleton<EffectManager>
+{
+	public void LoadPrefabs() { }
+}

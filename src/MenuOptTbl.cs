@@ -1,0 +1,4 @@
+public class MenuOptTbl
+{
+	public enum MODE { GAME, CONTROLLER, VIDEO, SOUND, MAX }
+}

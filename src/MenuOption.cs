@@ -1,0 +1,5 @@
+public class MenuOption : MenuBase
+{
+	public MenuOptTbl.MODE mode;
+	public bool isEnd { get { return false; } }
+}

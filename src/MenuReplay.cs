@@ -1,0 +1,5 @@
+public class MenuReplay : MenuBase
+{
+	public bool isEnd { get { return false; } }
+	public bool isReturn { get { return false; } }
+}

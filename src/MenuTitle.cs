@@ -1,0 +1,4 @@
+public class MenuTitle : MenuBase
+{
+	public bool isEnd { get { return false; } }
+}

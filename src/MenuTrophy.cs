@@ -1,0 +1,4 @@
+public class MenuTrophy : MenuBase
+{
+	public bool isEnd { get { return false; } }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class AddUnitHUDScene
+{
+	public static void Build()
+	{
+	}
+}

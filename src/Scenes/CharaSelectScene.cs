@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class CharaSelectScene
+{
+	public static void Build()
+	{
+	}
+}

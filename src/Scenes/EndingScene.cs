@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class EndingScene
+{
+	public static void Build()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class LobbyScene
+{
+	public static void Build()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class MenuLoopDebugScene
+{
+	public static void Build()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class RaycastTestScene
+{
+	public static void Build()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class VersusScene
+{
+	public static void Build()
+	{
+	}
+}
