@@ -11,6 +11,7 @@ public class ActorController : CmnBase
 	public Texture cubemap;
 	public Vector3 beginPosition;
 	public Vector3 beginRotation;
+	public ActorInput input = new ActorInput();	// この フレームの入力
 	public bool isDead { get { return false; } }
 	public float shieldRate { get { return 1.0f; } }
 	public void SetReady( ActorSpec.TYPE _type ) { actorType = _type; }
@@ -20,5 +21,5 @@ public class ActorController : CmnBase
 	public void SetWin() { }
 	public void Exec() { }
 	public void ResetInput() { }
-	public void SetReplay( BattleReplay.Frame _frame ) { }
+	public void SetReplay( ActorInput _frame ) { }
 }

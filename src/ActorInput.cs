@@ -1,4 +1,5 @@
 public class ActorInput
 {
 	public enum TYPE { NO, USER, AI, REPLAY, DEBUG }
+	public ActorInput Clone() { return (ActorInput)MemberwiseClone(); }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 public class BattleReplay : CmnBase
 {
-	public class Frame { }
 	public class Head
 	{
 		public int stageNum;
@@ -11,7 +10,7 @@ public class BattleReplay : CmnBase
 	public void SetBegin() { }
 	public void Record( float _remainTime, List<ActorController> _players ) { }
 	public void Play( List<ActorController> _players ) { }
-	public Frame GetReplayPlayer( int _index ) { return null; }
+	public ActorInput GetReplayPlayer( int _index ) { return null; }
 	public void SetRecordNextRound() { }
 	public void Save() { }
 	public Head GetPlayHead() { return new Head(); }
