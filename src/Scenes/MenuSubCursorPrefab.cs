@@ -1,9 +1,15 @@
 using UnityEngine;
 
+/// <summary>
+/// サブメニューの一項目のプレハブ
+/// </summary>
 public static class MenuSubCursorPrefab
 {
 	public static GameObject Build()
 	{
-		return new GameObject();
+		GameObject go = new GameObject( "MenuSubCursor" );
+		UISprite sprite = go.AddComponent<UISprite>();
+		go.AddComponent<MenuSubCursor>().m_sprite = sprite;
+		return go;
 	}
 }

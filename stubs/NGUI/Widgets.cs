@@ -38,7 +38,7 @@ public class UIInput : MonoBehaviour
 		foreach( char ch in Input.inputString ) {
 			if( ch == '\b' ) {
 				if( text.Length > 0 ) text = text.Substring( 0, text.Length - 1 );
-			} else if( ch != '\n' && ch != '\r' ) {
+			} else if( ch != '\r' ) {
 				text += ch;
 			}
 		}

@@ -1,0 +1,123 @@
+using UnityEngine;
+using Xunit;
+
+public class ActorTests : TestGame
+{
+	// 対戦と同じ並び：0 は z=10 で 180 度、1 は z=-10 で 0 度（向かい合って 20 離れる）
+	static ActorController[] MakePair( ActorInput.TYPE _type0, ActorInput.TYPE _type1 )
+	{
+		GameObject prefab = (GameObject)Resources.Load( "Prefabs/Actors/ActorBasePrefab" );
+		ActorController[] ac = new ActorController[ 2 ];
+		for( int ii=0; ii<2; ii++ ) {
+			ac[ ii ] = ( (GameObject)Object.Instantiate( prefab ) ).GetComponent<ActorController>();
+			ac[ ii ].userId = ii + 1;
+		}
+		ac[ 0 ].inputType = _type0;
+		ac[ 1 ].inputType = _type1;
+		for( int ii=0; ii<2; ii++ ) {
+			ac[ ii ].enemyController = ac[ 1 - ii ];
+			ac[ ii ].enemyState = ac[ 1 - ii ].GetComponent<ActorState>();
+			ac[ ii ].SetReady( ActorSpec.TYPE.BYAKUSHIKI );
+			ac[ ii ].beginPosition = new Vector3( 0, 0.5f, ii == 0 ? 10 : -10 );
+			ac[ ii ].beginRotation = new Vector3( 0, ii == 0 ? 180 : 0, 0 );
+			ac[ ii ].SetReset();
+			ac[ ii ].SetBegin();
+		}
+		return ac;
+	}
+
+	static void Exec( ActorController[] _ac )
+	{
+		foreach( ActorController ac in _ac ) ac.Exec();
+		foreach( ActorController ac in _ac ) ac.ResetInput();
+		Engine.Frame();
+	}
+
+	[Fact]
+	public void AttackHitsOnlyWithinRange()
+	{
+		ActorController[] ac = MakePair( ActorInput.TYPE.DEBUG, ActorInput.TYPE.NO );
+		ActorState enemy = ac[ 0 ].GetComponent<ActorState>();
+
+		// 20 離れていれば外れ
+		ac[ 1 ].input.atkL = true;
+		Exec( ac );
+		Assert.Equal( 1.0f, enemy.shieldRate );
+
+		// 届く距離なら当たって被ダメージ
+		for( int ii=0; ii<60; ii++ ) {
+			Exec( ac );
+		}
+		ac[ 1 ].transform.localPosition = new Vector3( 0, 0.5f, 7 );
+		ac[ 1 ].input.atkL = true;
+		Exec( ac );
+		Assert.True( enemy.shieldRate < 1.0f );
+		Assert.Equal( ActorState.STATE.DAMAGE, enemy.state );
+	}
+
+	[Fact]
+	public void UserClosesInAndEmptiesTheMockShieldThenResetRestores()
+	{
+		ActorController[] ac = MakePair( ActorInput.TYPE.USER, ActorInput.TYPE.DEBUG );
+		Input.Hold( KeyCode.UpArrow );
+		Input.Hold( KeyCode.S );
+		for( int ii=0; ii<30*60 && !ac[ 1 ].isDead; ii++ ) {
+			Exec( ac );
+		}
+		Assert.True( ac[ 1 ].isDead );
+		Assert.Equal( 0.0f, ac[ 1 ].shieldRate );
+		Assert.False( ac[ 0 ].isDead );
+
+		// 撃墜された機体は動かない
+		Vector3 pos = ac[ 1 ].transform.localPosition;
+		Exec( ac );
+		Assert.Equal( pos, ac[ 1 ].transform.localPosition );
+
+		ac[ 1 ].SetReset();
+		Assert.False( ac[ 1 ].isDead );
+		Assert.Equal( 1.0f, ac[ 1 ].shieldRate );
+		Assert.Equal( ActorState.STATE.NORMAL, ac[ 1 ].GetComponent<ActorState>().state );
+		Assert.Equal( new Vector3( 0, 0.5f, -10 ), ac[ 1 ].transform.localPosition );
+	}
+
+	[Fact]
+	public void ReplayOfRecordedInputsRepeatsTheFight()
+	{
+		// AI 同士の入力を記録する
+		ActorController[] ac = MakePair( ActorInput.TYPE.AI, ActorInput.TYPE.AI );
+		System.Collections.Generic.List<ActorInput[]> frames = new System.Collections.Generic.List<ActorInput[]>();
+		for( int ii=0; ii<20*60 && !ac[ 0 ].isDead && !ac[ 1 ].isDead; ii++ ) {
+			foreach( ActorController a in ac ) a.Exec();
+			frames.Add( new ActorInput[] { ac[ 0 ].input.Clone(), ac[ 1 ].input.Clone() } );
+			foreach( ActorController a in ac ) a.ResetInput();
+			Engine.Frame();
+		}
+		Assert.True( ac[ 0 ].isDead || ac[ 1 ].isDead );
+
+		// 記録した入力で再生すると同じ結果になる
+		ActorController[] rp = MakePair( ActorInput.TYPE.REPLAY, ActorInput.TYPE.REPLAY );
+		foreach( ActorInput[] frame in frames ) {
+			rp[ 0 ].SetReplay( frame[ 0 ] );
+			rp[ 1 ].SetReplay( frame[ 1 ] );
+			Exec( rp );
+		}
+		for( int ii=0; ii<2; ii++ ) {
+			Assert.Equal( ac[ ii ].shieldRate, rp[ ii ].shieldRate );
+			Assert.Equal( ac[ ii ].transform.localPosition, rp[ ii ].transform.localPosition );
+		}
+	}
+
+	[Fact]
+	public void AiClosesInAndAttacks()
+	{
+		ActorController[] ac = MakePair( ActorInput.TYPE.AI, ActorInput.TYPE.DEBUG );
+		// 横を向いていても相手へ向き直って近づく
+		ac[ 0 ].transform.localEulerAngles = new Vector3( 0, 90, 0 );
+		ActorState enemy = ac[ 1 ].GetComponent<ActorState>();
+		for( int ii=0; ii<10*60 && enemy.shieldRate == 1.0f; ii++ ) {
+			Exec( ac );
+		}
+		Assert.True( enemy.shieldRate < 1.0f );
+		Assert.True( Vector3.Distance( ac[ 0 ].transform.position, ac[ 1 ].transform.position ) <= 4.0f );
+	}
+}
