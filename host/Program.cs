@@ -51,7 +51,7 @@ public static class Program
 		foreach( UIWidget w in UnityEngine.Object.FindObjectsOfType( typeof( UIWidget ) ) ) {
 			if( !w.enabled || w.alpha <= 0.0f ) continue;
 			if( w is UILabel && ( (UILabel)w ).text.Length > 0 ) Console.WriteLine( "label   " + w.name + ": " + ( (UILabel)w ).text );
-			if( w is UISprite && ( (UISprite)w ).spriteName.Length > 0 ) Console.WriteLine( "sprite  " + w.name + ": " + ( (UISprite)w ).spriteName );
+			if( w is UISprite && ( (UISprite)w ).spriteName.Length > 0 ) Console.WriteLine( "sprite  " + w.name + ": " + ( (UISprite)w ).spriteName + " at " + w.transform.localPosition );
 			if( w is UITexture && ( (UITexture)w ).mainTexture != null ) Console.WriteLine( "texture " + w.name + ": " + ( (UITexture)w ).mainTexture.name );
 		}
 		Console.WriteLine( "---" );

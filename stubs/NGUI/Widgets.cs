@@ -1,5 +1,6 @@
 // Small working replacement for the NGUI widgets and helpers that the game calls (labels, sprites, textures, input, camera, HUD).
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -85,9 +86,9 @@ public class EventDelegate
 
 public static class NGUIText
 {
-	/// <summary>Keeps user text from being read as colour or symbol tags.</summary>
+	/// <summary>Keeps user text from being read as colour or style tags: "[" before such a tag becomes "[[]".</summary>
 	public static string EscapeSymbols( string text )
 	{
-		return text == null ? null : text.Replace( "[", "[[]" );
+		return text == null ? null : Regex.Replace( text, @"\[(?=([0-9a-fA-F]{6}([0-9a-fA-F]{2})?|-|/?[bius]|/?su[bp]|/?url[^\]]*)\])", "[[]" );
 	}
 }
