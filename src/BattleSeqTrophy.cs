@@ -304,13 +304,12 @@ public class BattleSeqTrophy : CmnBase
 			{
 				return MenuTrophyTbl.TYPE.NetWin5;
 			}
-			// The 10-streak check awards NetCont5 and the 5-streak check awards NetCont3.
-			if( player.nbWinNetCont >= 10 &&
+			if( player.nbWinNetCont >= 5 &&
 				!player.trophyList[(int)MenuTrophyTbl.TYPE.NetCont5] )
 			{
 				return MenuTrophyTbl.TYPE.NetCont5;
 			}
-			if( player.nbWinNetCont >= 5 &&
+			if( player.nbWinNetCont >= 3 &&
 				!player.trophyList[(int)MenuTrophyTbl.TYPE.NetCont3] )
 			{
 				return MenuTrophyTbl.TYPE.NetCont3;

@@ -339,6 +339,7 @@ public class CharaSelController : CmnBase
 
                         // 切り替え
                         m_step = STEP.MYSELF;
+                        for( int i=0; i<m_cursorList.Count; ++i ) m_cursorList[i].isRivalMode = false;
 
                         // The hovered picture was left open while in RIVAL, so when it differs
                         // from the confirmed fighter, the confirmed one closes and the hovered one

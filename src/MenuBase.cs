@@ -77,6 +77,7 @@ public class MenuBase : CmnBase
 	//-------------------------------------------------------------------------
 	protected void OnEnableBase()
 	{
+		m_beginTime = Time.realtimeSinceStartup;
 		m_isReady = false;
 		m_cbList = null;
 		m_upRepeatTime = 0.0f;
@@ -90,8 +91,7 @@ public class MenuBase : CmnBase
 	//-------------------------------------------------------------------------
 	protected void UpdateBase()
 	{
-		// m_beginTime is never assigned here, so this is time since startup unless a subclass sets
-		// it.
+		// Time since OnEnableBase.
 		m_time = Time.realtimeSinceStartup - m_beginTime;
 		
 		// Ready only when every callback reports ready in the same frame. Otherwise the check runs

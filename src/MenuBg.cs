@@ -46,7 +46,7 @@ public class MenuBg : CmnBase
 		// Chooses a random character and logo pair once for each instance.
 		int _num = UnityEngine.Random.Range( 0, MenuCharaTbl.Tbl.Length );
 		m_chara.SetTex( MenuCharaTbl.Tbl[_num].tex );
-		m_iconTex.mainTexture = Resources.Load<Texture>( "Texture/Menu/" + MenuCharaTbl.Tbl[_num].logo );
+		m_iconTex.mainTexture = Resources.Load<Texture>( "Textures/Menu/" + MenuCharaTbl.Tbl[_num].logo );
 	}
 
 	//-------------------------------------------------------------------------

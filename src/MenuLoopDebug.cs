@@ -83,7 +83,7 @@ public class MenuLoopDebug : MenuBase
 				int range = i - SUB_CURSOR_CENTER;
 				int type = GetType( range - cursorMove );
 				
-				m_subCursorList[i].SetMove( MenuSubTbl.subMenuTbl[m_mainMenuCursor].sprNames[type], range, range - cursorMove, range == SUB_CURSOR_CENTER );
+				m_subCursorList[i].SetMove( MenuSubTbl.subMenuTbl[m_mainMenuCursor].sprNames[type], range, range - cursorMove, range - cursorMove == 0 );
 			}
 		}
 		

@@ -102,6 +102,24 @@ public class BattleTests : TestGame
 	}
 
 	[Fact]
+	public void CharaSelCancelFromRivalShowsPlayerCursorAgain()
+	{
+		Engine.Load( "Battle" );
+		RunUntil( () => GameObject.Find( "BattleDebugMenu" ) != null );
+		Frames( 1 );
+		Press( KeyCode.Return );
+		RunUntil( () => GameObject.Find( "CharaSelMain" ) != null );
+		Frames( 2 );
+		Press( KeyCode.Return );	// 自分
+		Frames( 20 );
+		Assert.NotNull( GameObject.Find( "ActiveRival" ) );
+		Press( KeyCode.Escape );	// 相手から戻る
+		Frames( 2 );
+		Assert.Null( GameObject.Find( "ActiveRival" ) );
+		Assert.NotNull( GameObject.Find( "Active" ) );
+	}
+
+	[Fact]
 	public void DemoMatchEndsAndGivesNothing()
 	{
 		CmnConfig.GetInstance().battleMode = CmnConfig.BATTLE_MODE.DEMO;
@@ -198,6 +216,10 @@ public class BattleTests : TestGame
 		RunUntil( () => bc.m_seqResult.gameObject.activeSelf, 6000 );
 		Assert.Equal( BattleSeqResult.RESULT.LOSE, bc.m_seqResult.result );
 		Assert.True( bc.m_seqResult.isTimeUp );
+		// 時間切れの帯は出てから自分で隠れる
+		GameObject banner = bc.m_seqResult.m_goTimeUp;
+		RunUntil( () => banner.activeSelf, 120 );
+		RunUntil( () => !banner.activeSelf, 600 );
 		Assert.Equal( 1, enemy.winNum );
 		Assert.Equal( 0, myself.winNum );
 
@@ -210,6 +232,22 @@ public class BattleTests : TestGame
 		Assert.Equal( 1, bc.m_seqBegin.roundNum );
 		Assert.Equal( 1, enemy.winNum + myself.winNum );
 		Assert.Null( GameObject.Find( "BattleSeqTotalResult" ) );
+	}
+
+	[Fact]
+	public void StageShieldIsToggledAndWithoutOneReadsFalse()
+	{
+		Engine.Load( BattleTbl.stageTbl[0].scene );
+		StageController stage = GameObject.Find( "Stage" ).GetComponent<StageController>();
+		GameObject shield = stage.m_goShield;
+		Assert.True( stage.isShielded );
+		stage.isShielded = false;
+		Assert.False( shield.activeSelf );
+		Assert.False( stage.isShielded );
+		stage.m_goShield = null;
+		stage.isShielded = true;
+		Assert.False( stage.isShielded );
+		Assert.False( shield.activeSelf );
 	}
 
 	[Fact]
@@ -305,13 +343,15 @@ public class BattleTests : TestGame
 		Assert.Contains( MenuTrophyTbl.tournamentNorm[(int)ActorSpec.TYPE.BYAKUSHIKI], got );
 		Assert.Contains( MenuTrophyTbl.TYPE.PerfectNorm, got );
 
-		// ネットの5連勝は NetCont3
+		// ネットの3連勝は NetCont3、5連勝で NetCont5
 		config.battleMode = CmnConfig.BATTLE_MODE.NETWORK;
 		rec.isWin = false;
-		config.playerSetting.nbWinNetCont = 5;
+		config.playerSetting.nbWinNetCont = 3;
 		got = Award();
 		Assert.Contains( MenuTrophyTbl.TYPE.NetCont3, got );
 		Assert.DoesNotContain( MenuTrophyTbl.TYPE.NetCont5, got );
 		Assert.Contains( MenuTrophyTbl.TYPE.NetLogin, got );
+		config.playerSetting.nbWinNetCont = 5;
+		Assert.Contains( MenuTrophyTbl.TYPE.NetCont5, Award() );
 	}
 }

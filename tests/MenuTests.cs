@@ -195,4 +195,37 @@ public class MenuTests : TestGame
 		Press( KeyCode.Escape );
 		RunUntil( () => Step == "MENU" && !trophy.gameObject.activeSelf );
 	}
+
+	[Fact]
+	public void LogoTimesFromItsOwnStart()
+	{
+		Engine.Load( "Menu" );
+		Frames( 150 );		// 起動から 2.5 秒
+		s_step.SetValue( Ctrl, Enum.Parse( s_step.FieldType, "LOGO" ) );
+		Window.Close();
+		Frames( 2 );
+		Press( KeyCode.Space );	// MIN_TIME 前のキーは効かない
+		Frames( 200 );
+		Assert.Equal( "LOGO", Step );	// END_TIME 4 秒まで出ている
+		Assert.True( Ctrl.m_logo.gameObject.activeSelf );
+		RunUntil( () => Step == "TITLE", 200 );
+	}
+
+	[Fact]
+	public void LoopDebugHighlightsTheCentreRow()
+	{
+		Engine.Load( "MenuLoopDebug" );
+		Frames( 30 );
+		Input.SetAxis( "Vertical", -1 );
+		Frames( 1 );
+		Input.SetAxis( "Vertical", 0 );
+		Frames( 20 );
+		MenuSubCursor[] rows = GameObject.Find( "MenuLoopDebug" ).GetComponent<MenuLoopDebug>().m_trSubRoot.GetComponentsInChildren<MenuSubCursor>();
+		Assert.Equal( 7, rows.Length );
+		foreach( MenuSubCursor row in rows ) {
+			bool isCentre = row.transform.localPosition.y == 0;
+			Assert.Equal( isCentre, row.m_sprite.alpha == 1.0f );	// 中央の行だけ濃い
+			if( isCentre ) Assert.Equal( "MenuSubPractice", row.m_sprite.spriteName );
+		}
+	}
 }
