@@ -78,6 +78,8 @@ public class BattleReplay : CmnBase
 		CmnConfig.GetInstance().actorTypeMyself = m_data.head.actorTypeMyself;
 		CmnConfig.GetInstance().actorTypeEnemy = m_data.head.actorTypeEnemy;
 		CmnConfig.GetInstance().battleRoundMax = m_data.head.roundMax;
+		// 終わったらメニューのリプレイ一覧へ戻る
+		CmnConfig.GetInstance().isReplay = true;
 	}
 
 	/// <summary>

@@ -63,6 +63,7 @@ public class ReplayTests : TestGame
 		Assert.Equal( myself, config.actorTypeMyself );
 		Assert.Equal( enemy, config.actorTypeEnemy );
 		Assert.Equal( stageNum, config.battleRecord.stageNum );
+		Assert.True( config.isReplay );
 		Assert.Equal( bgm, config.battleRecord.bgmNum );
 		Assert.Single( ReplayFiles() );		// 再生は保存しない
 	}
