@@ -45,11 +45,6 @@ public class ActorController : CmnBase
 		}
 	}
 
-	void Awake() {
-		// 複製元と入力を共有しないよう作り直す
-		input = new ActorInput();
-	}
-
 	public void SetReady( ActorSpec.TYPE _type ) {
 		actorType = _type;
 		m_spec = CmnSpec.GetInstance().GetActorSpec( _type );

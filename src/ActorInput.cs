@@ -1,5 +1,7 @@
+using System.IO;
+
 /// <summary>
-/// 1フレームの入力（リプレイに記録され、ネットワークで送られるので単純な型の公開フィールドのみ）
+/// 1フレームの入力（リプレイに記録され、ネットワークで送られる）
 /// </summary>
 public class ActorInput
 {
@@ -14,4 +16,29 @@ public class ActorInput
 	public bool atkC;			// 中攻撃（ダウンを取る）
 
 	public ActorInput Clone() { return (ActorInput)MemberwiseClone(); }
+
+	// リプレイファイルへの書き出しと読み込み
+	public void Write( BinaryWriter _writer )
+	{
+		_writer.Write( horizontal );
+		_writer.Write( vertical );
+		_writer.Write( rise );
+		_writer.Write( sp );
+		_writer.Write( atkL );
+		_writer.Write( atkR );
+		_writer.Write( atkC );
+	}
+
+	public static ActorInput Read( BinaryReader _reader )
+	{
+		ActorInput input = new ActorInput();
+		input.horizontal = _reader.ReadSingle();
+		input.vertical = _reader.ReadSingle();
+		input.rise = _reader.ReadBoolean();
+		input.sp = _reader.ReadBoolean();
+		input.atkL = _reader.ReadBoolean();
+		input.atkR = _reader.ReadBoolean();
+		input.atkC = _reader.ReadBoolean();
+		return input;
+	}
 }

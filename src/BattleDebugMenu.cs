@@ -4,7 +4,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// 対戦のデバッグメニュー（モード未設定で Battle を開いたとき）: 対戦モードを選ぶ。
-/// 行 = BATTLE_MODE - 1（4 の DEMO はキャラ選択を飛ばす）。D で自分を AI、M で相手を木偶にする
+/// cursor = BATTLE_MODE - 1（4 の DEMO はキャラ選択を飛ばす。REPLAY はメニューのリプレイ一覧から）。
+/// D で自分を AI、M で相手を木偶にする
 /// </summary>
 public class BattleDebugMenu : MenuBase
 {
@@ -20,7 +21,6 @@ public class BattleDebugMenu : MenuBase
 		CmnConfig.BATTLE_MODE.PRACTICE,
 		CmnConfig.BATTLE_MODE.TOURNAMENT,
 		CmnConfig.BATTLE_MODE.NETWORK,
-		CmnConfig.BATTLE_MODE.REPLAY,
 		CmnConfig.BATTLE_MODE.DEMO,
 	};
 
@@ -40,7 +40,7 @@ public class BattleDebugMenu : MenuBase
 
 	public int cursor
 	{
-		get { return m_cursor; }
+		get { return (int)MODE_TBL[m_cursor] - 1; }
 	}
 
 	public bool isDemo
@@ -94,7 +94,7 @@ public class BattleDebugMenu : MenuBase
 	{
 		for( int i=0; i<m_labelList.Count; i++ )
 		{
-			m_labelList[i].text = ( i == m_cursor ? "> " : "  " ) + i + " " + MODE_TBL[i];
+			m_labelList[i].text = ( i == m_cursor ? "> " : "  " ) + ( (int)MODE_TBL[i] - 1 ) + " " + MODE_TBL[i];
 		}
 		m_labelDemo.text = "D: DEMO (AI myself) " + ( m_isDemo ? "ON" : "OFF" );
 		m_labelMock.text = "M: MOCK (idle rival) " + ( m_isMock ? "ON" : "OFF" );

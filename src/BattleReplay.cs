@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.IO;
 using System.Collections.Generic;
-using System.Text.Json;
 
 /// <summary>
 /// リプレイの記録と再生
@@ -29,14 +28,59 @@ public class BattleReplay : CmnBase
 		public Head head = new Head();
 		// ラウンド毎、フレーム毎の各プレイヤーの入力（プレイヤーリストの順）
 		public List<List<ActorInput[]>> roundList = new List<List<ActorInput[]>>();
+
+		/// <summary>
+		/// ファイルへ書く（情報、ラウンド数、ラウンド毎にフレーム数と各プレイヤーの入力）
+		/// </summary>
+		public void Write( string _path ) {
+			using( BinaryWriter writer = new BinaryWriter( File.Create( _path ) ) ) {
+				writer.Write( head.stageNum );
+				writer.Write( head.bgmNum );
+				writer.Write( (int)head.actorTypeMyself );
+				writer.Write( (int)head.actorTypeEnemy );
+				writer.Write( head.roundMax );
+				writer.Write( roundList.Count );
+				foreach( List<ActorInput[]> round in roundList ) {
+					writer.Write( round.Count );
+					foreach( ActorInput[] frame in round ) {
+						writer.Write( frame.Length );
+						foreach( ActorInput input in frame ) {
+							( input ?? new ActorInput() ).Write( writer );
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// ファイルから読む
+		/// </summary>
+		public static Data Read( string _path ) {
+			Data data = new Data();
+			using( BinaryReader reader = new BinaryReader( File.OpenRead( _path ) ) ) {
+				data.head.stageNum = reader.ReadInt32();
+				data.head.bgmNum = reader.ReadInt32();
+				data.head.actorTypeMyself = (ActorSpec.TYPE)reader.ReadInt32();
+				data.head.actorTypeEnemy = (ActorSpec.TYPE)reader.ReadInt32();
+				data.head.roundMax = reader.ReadInt32();
+				for( int round = reader.ReadInt32(); round > 0; round-- ) {
+					List<ActorInput[]> frameList = new List<ActorInput[]>();
+					for( int frame = reader.ReadInt32(); frame > 0; frame-- ) {
+						ActorInput[] inputs = new ActorInput[ reader.ReadInt32() ];
+						for( int ii=0; ii<inputs.Length; ii++ ) {
+							inputs[ ii ] = ActorInput.Read( reader );
+						}
+						frameList.Add( inputs );
+					}
+					data.roundList.Add( frameList );
+				}
+			}
+			return data;
+		}
 	}
 
 	public static readonly string FOLDER_NAME = "Replay";		// 保存フォルダ
-	public static readonly string FILE_EXT = ".json";			// 拡張子
-
-	private static readonly JsonSerializerOptions m_jsonOptions = new JsonSerializerOptions {
-		IncludeFields = true,
-	};
+	public static readonly string FILE_EXT = ".rep";			// 拡張子
 
 	private Data m_data = new Data();		// 記録中または再生中のリプレイ
 	private int m_roundNum;					// 再生中のラウンド
@@ -72,7 +116,7 @@ public class BattleReplay : CmnBase
 		if( File.Exists( path ) == false ) {
 			return;
 		}
-		m_data = JsonSerializer.Deserialize<Data>( File.ReadAllText( path ), m_jsonOptions );
+		m_data = Data.Read( path );
 		Log.Info( "Replay : " + path );
 		// 再生時はプレイヤー0が自分になる（SetPlayerList）
 		CmnConfig.GetInstance().actorTypeMyself = m_data.head.actorTypeMyself;
@@ -147,7 +191,7 @@ public class BattleReplay : CmnBase
 		Directory.CreateDirectory( folder );
 		// 日時とキャラで名前をつけるので、名前順が新しい順になる
 		string fileName = DateTime.Now.ToString( "yyyyMMdd_HHmmss" ) + "_" + m_data.head.actorTypeMyself + "_" + m_data.head.actorTypeEnemy + FILE_EXT;
-		File.WriteAllText( Path.Combine( folder, fileName ), JsonSerializer.Serialize( m_data, m_jsonOptions ) );
+		m_data.Write( Path.Combine( folder, fileName ) );
 		Log.Info( "Replay saved : " + fileName );
 	}
 

@@ -81,33 +81,6 @@ public class ActorTests : TestGame
 	}
 
 	[Fact]
-	public void ReplayOfRecordedInputsRepeatsTheFight()
-	{
-		// AI 同士の入力を記録する
-		ActorController[] ac = MakePair( ActorInput.TYPE.AI, ActorInput.TYPE.AI );
-		System.Collections.Generic.List<ActorInput[]> frames = new System.Collections.Generic.List<ActorInput[]>();
-		for( int ii=0; ii<20*60 && !ac[ 0 ].isDead && !ac[ 1 ].isDead; ii++ ) {
-			foreach( ActorController a in ac ) a.Exec();
-			frames.Add( new ActorInput[] { ac[ 0 ].input.Clone(), ac[ 1 ].input.Clone() } );
-			foreach( ActorController a in ac ) a.ResetInput();
-			Engine.Frame();
-		}
-		Assert.True( ac[ 0 ].isDead || ac[ 1 ].isDead );
-
-		// 記録した入力で再生すると同じ結果になる
-		ActorController[] rp = MakePair( ActorInput.TYPE.REPLAY, ActorInput.TYPE.REPLAY );
-		foreach( ActorInput[] frame in frames ) {
-			rp[ 0 ].SetReplay( frame[ 0 ] );
-			rp[ 1 ].SetReplay( frame[ 1 ] );
-			Exec( rp );
-		}
-		for( int ii=0; ii<2; ii++ ) {
-			Assert.Equal( ac[ ii ].shieldRate, rp[ ii ].shieldRate );
-			Assert.Equal( ac[ ii ].transform.localPosition, rp[ ii ].transform.localPosition );
-		}
-	}
-
-	[Fact]
 	public void AiClosesInAndAttacks()
 	{
 		ActorController[] ac = MakePair( ActorInput.TYPE.AI, ActorInput.TYPE.DEBUG );

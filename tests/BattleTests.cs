@@ -122,9 +122,17 @@ public class BattleTests : TestGame
 	[Fact]
 	public void DemoMatchEndsAndGivesNothing()
 	{
-		CmnConfig.GetInstance().battleMode = CmnConfig.BATTLE_MODE.DEMO;
+		// デバッグメニューの最後の行（DEMO）はキャラ選択を飛ばす
 		Engine.Load( "Battle" );
-		RunUntil( () => GameObject.Find( "BattleSeqTotalResult" ) != null, 40000 );
+		RunUntil( () => GameObject.Find( "BattleDebugMenu" ) != null );
+		Frames( 1 );
+		Press( KeyCode.UpArrow );
+		Press( KeyCode.Return );
+		Assert.Equal( CmnConfig.BATTLE_MODE.DEMO, CmnConfig.GetInstance().battleMode );
+		RunUntil( () => {
+			Assert.Null( GameObject.Find( "CharaSelMain" ) );
+			return GameObject.Find( "BattleSeqTotalResult" ) != null;
+		}, 40000 );
 		Assert.DoesNotContain( Actors(), a => a.inputType != ActorInput.TYPE.AI );
 		SkipToSwitch();
 		Assert.Equal( 0, CmnConfig.GetInstance().playerSetting.exp );

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -11,14 +9,15 @@ using Xunit;
 /// </summary>
 public class LobbyTests : TestGame
 {
-	const int WAIT_ENEMY = 6, BATTLE = 8, ROUND_RESULT = 10;	// BattleController.STEP
+	static readonly Type s_battleStep = typeof( BattleController ).GetNestedType( "STEP", System.Reflection.BindingFlags.NonPublic );
+	static readonly int WAIT_ENEMY = Step( "WAIT_ENEMY" ), BATTLE = Step( "BATTLE" ), ROUND_RESULT = Step( "ROUND_RESULT" );
+	static int Step( string _name ) { return (int)Enum.Parse( s_battleStep, _name ); }
 	Server.GameServer m_server;
 	readonly StringWriter m_out = new StringWriter();
 	readonly TextWriter m_stdout = Console.Out;
 
 	public LobbyTests()
 	{
-		PhotonRival.Reset();
 		Console.SetOut( TextWriter.Synchronized( m_out ) );
 	}
 
@@ -32,13 +31,7 @@ public class LobbyTests : TestGame
 
 	void Open( string _version = "1.02", string _name = "Tester" )
 	{
-		TcpListener l = new TcpListener( IPAddress.Loopback, 0 );
-		l.Start();
-		int port = ( (IPEndPoint)l.LocalEndpoint ).Port;
-		l.Stop();
-		m_server = new Server.GameServer( port, _version );
-		m_server.Start();
-		Environment.SetEnvironmentVariable( "GAME_SERVER", "127.0.0.1:" + port );
+		m_server = StartServer( _version );
 		CmnConfig.GetInstance().battleMode = CmnConfig.BATTLE_MODE.NETWORK;
 		CmnConfig.GetInstance().playerSetting.name = _name;
 		Engine.Load( "Battle" );
@@ -53,13 +46,13 @@ public class LobbyTests : TestGame
 		Frames( 15 );
 	}
 
-	/// <summary>Typed text then Enter. The UIInput stand-in drops a typed '\n', so it goes into the text here.</summary>
+	/// <summary>Typed text, then Enter on the next frame.</summary>
 	static void Enter( UIInput _input, string _text )
 	{
 		Input.Type( _text );
 		Engine.Frame();
-		_input.text += "\n";
-		Press( KeyCode.Return );
+		Input.Type( "\n" );
+		Engine.Frame();
 	}
 
 	static void Move( string _axis, float _value )

@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -86,14 +84,8 @@ public class MenuTests : TestGame
 	[Fact]
 	public void SerialRefusedGoesBackToInputAndLocalModeIsLimited()
 	{
-		TcpListener l = new TcpListener( IPAddress.Loopback, 0 );
-		l.Start();
-		int port = ( (IPEndPoint)l.LocalEndpoint ).Port;
-		l.Stop();
-		Server.GameServer server = new Server.GameServer( port, "1.02" );
-		server.Start();
+		Server.GameServer server = StartServer( "1.02" );
 		try {
-			Environment.SetEnvironmentVariable( "GAME_SERVER", "127.0.0.1:" + port );
 			StartAt( "TITLE" );
 			MenuInputSerial serial = Ctrl.m_title.m_inputSerial;
 			RunUntil( () => serial.m_goFrame.activeSelf );

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
@@ -90,7 +89,7 @@ public class ReplayTests : TestGame
 		data.head.actorTypeEnemy = enemy;
 		data.head.roundMax = 3;
 		Directory.CreateDirectory( BattleReplay.folder );
-		File.WriteAllText( Path.Combine( BattleReplay.folder, name ), JsonSerializer.Serialize( data, new JsonSerializerOptions { IncludeFields = true } ) );
+		data.Write( Path.Combine( BattleReplay.folder, name ) );
 	}
 
 	static readonly FieldInfo s_step = typeof( MenuController ).GetField( "m_step", BindingFlags.NonPublic | BindingFlags.Instance );
@@ -108,8 +107,8 @@ public class ReplayTests : TestGame
 	[Fact]
 	public void MenuPlaysTheChosenReplay()
 	{
-		WriteReplay( "20260101_100000_BYAKUSHIKI_REGEN.json", ActorSpec.TYPE.BYAKUSHIKI, ActorSpec.TYPE.REGEN );
-		WriteReplay( "20260102_100000_SHENLONG_REVIVE.json", ActorSpec.TYPE.SHENLONG, ActorSpec.TYPE.REVIVE );
+		WriteReplay( "20260101_100000_BYAKUSHIKI_REGEN.rep", ActorSpec.TYPE.BYAKUSHIKI, ActorSpec.TYPE.REGEN );
+		WriteReplay( "20260102_100000_SHENLONG_REVIVE.rep", ActorSpec.TYPE.SHENLONG, ActorSpec.TYPE.REVIVE );
 		OpenMenuReplay();
 		MenuReplay menuReplay = UnityEngine.Object.FindObjectOfType<MenuReplay>();
 		Assert.StartsWith( "> 20260102_100000_SHENLONG_REVIVE\n  20260101", menuReplay.m_labelList.text );
@@ -119,7 +118,7 @@ public class ReplayTests : TestGame
 		Assert.StartsWith( "  20260102_100000_SHENLONG_REVIVE\n> 20260101", menuReplay.m_labelList.text );
 		Press( KeyCode.Return );
 		CmnConfig config = CmnConfig.GetInstance();
-		Assert.Equal( "20260101_100000_BYAKUSHIKI_REGEN.json", config.replayFileName );
+		Assert.Equal( "20260101_100000_BYAKUSHIKI_REGEN.rep", config.replayFileName );
 
 		RunUntil( () => Application.loadedLevelName == "Battle" );
 		Assert.Equal( CmnConfig.BATTLE_MODE.REPLAY, config.battleMode );

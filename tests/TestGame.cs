@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior( DisableTestParallelization = true )]
@@ -17,6 +19,7 @@ public abstract class TestGame : IDisposable
 		Environment.SetEnvironmentVariable( "PERSISTENT_DATA_PATH", m_dataPath );
 		Environment.SetEnvironmentVariable( "GAME_SERVER", null );
 		Engine.Reset();
+		PhotonRival.Reset();
 		UnityEngine.Random.seed = 1;
 		SceneLayouts.Register();
 		CmnConfig config = new CmnConfig();
@@ -42,6 +45,19 @@ public abstract class TestGame : IDisposable
 	{
 		Engine.Reset();
 		if( Directory.Exists( m_dataPath ) ) Directory.Delete( m_dataPath, true );
+	}
+
+	/// <summary>The server stand-in on a free port of this machine, with GAME_SERVER pointing at it.</summary>
+	protected static Server.GameServer StartServer( string _version )
+	{
+		TcpListener l = new TcpListener( IPAddress.Loopback, 0 );
+		l.Start();
+		int port = ( (IPEndPoint)l.LocalEndpoint ).Port;
+		l.Stop();
+		Server.GameServer server = new Server.GameServer( port, _version );
+		server.Start();
+		Environment.SetEnvironmentVariable( "GAME_SERVER", "127.0.0.1:" + port );
+		return server;
 	}
 
 	protected static void Frames( int n )

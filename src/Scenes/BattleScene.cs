@@ -43,7 +43,7 @@ public static class BattleScene
 	{
 		BattleDebugMenu menu = Seq<BattleDebugMenu>( _parent, "BattleDebugMenu" );
 		Label( menu.transform, "Title", "BATTLE DEBUG MENU" );
-		menu.m_labelList = Labels( menu.transform, "Mode", 5 );
+		menu.m_labelList = Labels( menu.transform, "Mode", 4 );
 		menu.m_labelDemo = Label( menu.transform, "Demo", string.Empty );
 		menu.m_labelMock = Label( menu.transform, "Mock", string.Empty );
 		return menu;

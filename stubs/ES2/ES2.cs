@@ -9,14 +9,13 @@ using UnityEngine;
 
 public class ES2Settings
 {
-	public enum SaveLocation { File, PlayerPrefs, Memory, Resources }
+	public enum SaveLocation { File }
 	public SaveLocation saveLocation = SaveLocation.File;
 	public bool encrypt;
-	public string encryptionPassword = "65w84e4p994z3Oq";
+	public string encryptionPassword = string.Empty;
 	public string filename;
 	public string tag;
 
-	public ES2Settings() { }
 	/// <summary>"file?tag=name"</summary>
 	public ES2Settings( string path )
 	{

@@ -4,8 +4,8 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Method { Linear, EaseIn, EaseOut }
+	public enum Style { Once }
 
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
@@ -13,8 +13,6 @@ public abstract class UITweener : MonoBehaviour
 	public bool steeperCurves;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	float m_factor;
-
-	public float tweenFactor { get { return m_factor; } }
 
 	public void ResetToBeginning()
 	{
@@ -26,32 +24,25 @@ public abstract class UITweener : MonoBehaviour
 	void Update()
 	{
 		m_factor += duration > 0.0f ? Time.FRAME / duration : 1.0f;
-		if( style == Style.Once && m_factor >= 1.0f ) {
-			m_factor = 1.0f;
-			Apply( Sample( 1.0f ) );
-			enabled = false;
-			EventDelegate.Execute( onFinished );
+		if( m_factor < 1.0f ) {
+			Apply( Sample( m_factor ) );
 			return;
 		}
-		float f = m_factor % 1.0f;
-		if( style == Style.PingPong && ( (int)m_factor & 1 ) == 1 ) f = 1.0f - f;
-		Apply( Sample( f ) );
+		m_factor = 1.0f;
+		Apply( Sample( 1.0f ) );
+		enabled = false;
+		EventDelegate.Execute( onFinished );
 	}
 
+	// 緩急: 二乗（steeperCurves は三乗）で始めを遅く、または終わりを遅く
 	float Sample( float f )
 	{
+		float power = steeperCurves ? 3.0f : 2.0f;
 		switch( method ) {
 			case Method.EaseIn:
-				f = 1.0f - Mathf.Sin( 0.5f * Mathf.PI * ( 1.0f - f ) );
-				if( steeperCurves ) f *= f;
-				break;
+				return (float)System.Math.Pow( f, power );
 			case Method.EaseOut:
-				f = Mathf.Sin( 0.5f * Mathf.PI * f );
-				if( steeperCurves ) f = 1.0f - ( 1.0f - f ) * ( 1.0f - f );
-				break;
-			case Method.EaseInOut:
-				f = f - Mathf.Sin( f * 2.0f * Mathf.PI ) / ( 2.0f * Mathf.PI );
-				break;
+				return 1.0f - (float)System.Math.Pow( 1.0f - f, power );
 		}
 		return f;
 	}

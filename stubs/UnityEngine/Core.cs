@@ -24,22 +24,13 @@ namespace UnityEngine
 		public override bool Equals( object o ) { return ReferenceEquals( this, o ); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-		public int GetInstanceID() { return GetHashCode(); }
 
 		public static void Destroy( Object obj ) { Engine.Destroy( obj ); }
-		public static void Destroy( Object obj, float t ) { Engine.Destroy( obj ); }
-		public static void DestroyImmediate( Object obj ) { Engine.DestroyNow( obj ); }
 		public static void DontDestroyOnLoad( Object obj ) {
 			GameObject go = obj as GameObject ?? ( obj as Component )?.gameObject;
 			if( go != null ) go.transform.root.gameObject.m_isDontDestroy = true;
 		}
 		public static Object Instantiate( Object original ) { return Engine.Clone( original ); }
-		public static Object Instantiate( Object original, Vector3 position, Quaternion rotation ) {
-			Object o = Engine.Clone( original );
-			Transform t = ( o as GameObject )?.transform ?? ( o as Component )?.transform;
-			if( t != null ) { t.position = position; t.rotation = rotation; }
-			return o;
-		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType( typeof( T ) ); }
 		public static Object FindObjectOfType( Type type ) {
 			Object[] all = FindObjectsOfType( type );
@@ -89,7 +80,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive( value ); } }
 		public void SetActive( bool value ) {
 			if( m_activeSelf == value ) return;
 			List<GameObject> tree = new List<GameObject>();
@@ -119,12 +109,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public Component GetComponent( string typeName ) {
-			foreach( Component c in m_components ) {
-				if( !c.m_isDestroyed && c.GetType().Name == typeName ) return c;
-			}
-			return null;
-		}
 		public T[] GetComponents<T>() where T : class {
 			List<T> list = new List<T>();
 			foreach( Component c in m_components ) {
@@ -148,18 +132,10 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public bool CompareTag( string _tag ) { return tag == _tag; }
 
 		public void SendMessage( string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver ) {
 			foreach( Component c in m_components.ToArray() ) {
 				if( c is MonoBehaviour && !c.m_isDestroyed ) Engine.Invoke( c, methodName, value == null ? new object[0] : new object[] { value } );
-			}
-		}
-		public void SendMessage( string methodName, SendMessageOptions options ) { SendMessage( methodName, null, options ); }
-		public void BroadcastMessage( string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver ) {
-			foreach( MonoBehaviour mb in GetComponentsInChildren<MonoBehaviour>() ) {
-				Engine.Invoke( mb, methodName, value == null ? new object[0] : new object[] { value } );
 			}
 		}
 
@@ -174,10 +150,6 @@ namespace UnityEngine
 				if( go.name == _name && go.activeInHierarchy ) return go;
 			}
 			return null;
-		}
-		public static GameObject FindWithTag( string _tag ) {
-			GameObject[] all = FindGameObjectsWithTag( _tag );
-			return all.Length > 0 ? all[0] : null;
 		}
 		public static GameObject[] FindGameObjectsWithTag( string _tag ) {
 			return Engine.s_objects.FindAll( go => go.tag == _tag && go.activeInHierarchy ).ToArray();
@@ -194,20 +166,14 @@ namespace UnityEngine
 		public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
 		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 		public T GetComponent<T>() where T : class { return m_gameObject.GetComponent<T>(); }
-		public Component GetComponent( Type type ) { return m_gameObject.GetComponent( type ); }
 		public T[] GetComponents<T>() where T : class { return m_gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : class { return m_gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>( bool includeInactive = false ) where T : class { return m_gameObject.GetComponentsInChildren<T>( includeInactive ); }
 		public Animation animation { get { return m_gameObject.animation; } }
 		public Collider collider { get { return m_gameObject.collider; } }
 		public Camera camera { get { return m_gameObject.camera; } }
-		public AudioSource audio { get { return m_gameObject.audio; } }
-		public bool CompareTag( string _tag ) { return m_gameObject.tag == _tag; }
 		public void SendMessage( string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver ) {
 			m_gameObject.SendMessage( methodName, value, options );
-		}
-		public void BroadcastMessage( string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver ) {
-			m_gameObject.BroadcastMessage( methodName, value, options );
 		}
 	}
 
@@ -224,7 +190,6 @@ namespace UnityEngine
 				if( value ) Engine.Invoke( this, "OnEnable" ); else Engine.Invoke( this, "OnDisable" );
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_enabled && m_gameObject.activeInHierarchy; } }
 	}
 
 	public class YieldInstruction { }
@@ -241,22 +206,14 @@ namespace UnityEngine
 		internal float m_seconds;
 		public WaitForSeconds( float seconds ) { m_seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine( IEnumerator routine ) { return Engine.StartCoroutine( this, routine ); }
-		public Coroutine StartCoroutine( string methodName ) {
-			return StartCoroutine( (IEnumerator)Engine.Invoke( this, methodName ) );
-		}
-		public void StopCoroutine( IEnumerator routine ) { Engine.s_coroutines.ForEach( c => { if( c.m_routine == routine ) c.m_isDone = true; } ); }
-		public void StopCoroutine( Coroutine routine ) { if( routine != null ) routine.m_isDone = true; }
-		public void StopAllCoroutines() { Engine.s_coroutines.ForEach( c => { if( c.m_owner == this ) c.m_isDone = true; } ); }
-		public void Invoke( string methodName, float time ) { StartCoroutine( Engine.Delay( this, methodName, time ) ); }
 		public static void print( object message ) { Debug.Log( message ); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform m_parent;
 		internal List<Transform> m_children = new List<Transform>();
@@ -267,18 +224,13 @@ namespace UnityEngine
 		internal Transform() { }
 		public Transform parent {
 			get { return m_parent; }
-			set { SetParent( value ); }
-		}
-		public void SetParent( Transform p ) { SetParent( p, true ); }
-		public void SetParent( Transform p, bool worldPositionStays ) {
-			if( m_parent != null ) m_parent.m_children.Remove( this );
-			m_parent = p;
-			if( p != null ) p.m_children.Add( this );
+			set {
+				if( m_parent != null ) m_parent.m_children.Remove( this );
+				m_parent = value;
+				if( value != null ) value.m_children.Add( this );
+			}
 		}
 		public Transform root { get { Transform t = this; while( t.m_parent != null ) t = t.m_parent; return t; } }
-		public int childCount { get { return m_children.Count; } }
-		public Transform GetChild( int i ) { return m_children[i]; }
-		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 		public Transform Find( string path ) {
 			Transform t = this;
 			foreach( string part in path.Split( '/' ) ) {
@@ -291,7 +243,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild( string path ) { return Find( path ); }
 		internal void CollectTree( List<GameObject> list ) {
 			list.Add( gameObject );
 			foreach( Transform c in m_children ) c.CollectTree( list );
@@ -305,10 +256,7 @@ namespace UnityEngine
 			get { return m_parent == null ? localRotation : m_parent.rotation * localRotation; }
 			set { localRotation = m_parent == null ? value : Quaternion.Inverse( m_parent.rotation ) * value; }
 		}
-		public Vector3 eulerAngles {
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler( value ); }
-		}
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 lossyScale { get { return m_parent == null ? localScale : Vector3.Scale( m_parent.lossyScale, localScale ); } }
 		public Vector3 position {
 			get { return m_parent == null ? localPosition : m_parent.TransformPoint( localPosition ); }
@@ -320,20 +268,10 @@ namespace UnityEngine
 			Vector3 s = lossyScale;
 			return new Vector3( l.x / s.x, l.y / s.y, l.z / s.z );
 		}
-		public Vector3 TransformDirection( Vector3 d ) { return rotation * d; }
-		public Vector3 InverseTransformDirection( Vector3 d ) { return Quaternion.Inverse( rotation ) * d; }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation( value ); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public void Translate( Vector3 v ) { position = position + rotation * v; }
-		public void Translate( Vector3 v, Space space ) { position = position + ( space == Space.World ? v : rotation * v ); }
-		public void Rotate( Vector3 euler ) { localRotation = localRotation * Quaternion.Euler( euler ); }
-		public void Rotate( float x, float y, float z ) { Rotate( new Vector3( x, y, z ) ); }
-		public void LookAt( Transform target ) { LookAt( target.position ); }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public void LookAt( Vector3 target ) {
 			Vector3 d = target - position;
 			if( d.sqrMagnitude > 1e-10f ) rotation = Quaternion.LookRotation( d );
 		}
 	}
-	public enum Space { World, Self }
 }

@@ -262,10 +262,17 @@ namespace UnityEngine
 		static void CopyFields( Component from, Component to, Dictionary<Object, Object> map ) {
 			for( Type t = from.GetType(); t != typeof( Component ) && t != null; t = t.BaseType ) {
 				foreach( FieldInfo f in t.GetFields( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) ) {
-					if( !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null && !f.DeclaringType.Assembly.Equals( typeof( Engine ).Assembly ) ) continue;
+					bool isStandIn = f.DeclaringType.Assembly.Equals( typeof( Engine ).Assembly );
+					if( !isStandIn && ( f.IsInitOnly || ( !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null ) || !IsSerialized( f.FieldType ) ) ) continue;
 					f.SetValue( to, Remap( f.GetValue( from ), map ) );
 				}
 			}
+		}
+		// Unity が保存する型: 値型、文字列、Object、[Serializable] のクラス、それらの配列と List
+		static bool IsSerialized( Type t ) {
+			if( t.IsArray ) return IsSerialized( t.GetElementType() );
+			if( t.IsGenericType && t.GetGenericTypeDefinition() == typeof( List<> ) ) return IsSerialized( t.GetGenericArguments()[0] );
+			return t.IsValueType || t == typeof( string ) || typeof( Object ).IsAssignableFrom( t ) || t.IsSerializable;
 		}
 		static object Remap( object v, Dictionary<Object, Object> map ) {
 			Object o = v as Object;
@@ -286,10 +293,6 @@ namespace UnityEngine
 			Step( co );
 			if( !co.m_isDone ) s_coroutines.Add( co );
 			return co;
-		}
-		internal static IEnumerator Delay( MonoBehaviour owner, string method, float time ) {
-			yield return new WaitForSeconds( time );
-			Invoke( owner, method );
 		}
 		static void Step( Coroutine co ) {
 			bool more;

@@ -3,31 +3,15 @@ using System;
 
 namespace UnityEngine
 {
-	public struct Vector2
-	{
-		public float x, y;
-		public Vector2( float _x, float _y ) { x = _x; y = _y; }
-		public static Vector2 zero { get { return new Vector2( 0, 0 ); } }
-		public static Vector2 operator +( Vector2 a, Vector2 b ) { return new Vector2( a.x + b.x, a.y + b.y ); }
-		public static Vector2 operator -( Vector2 a, Vector2 b ) { return new Vector2( a.x - b.x, a.y - b.y ); }
-		public static Vector2 operator *( Vector2 a, float d ) { return new Vector2( a.x * d, a.y * d ); }
-		public float magnitude { get { return (float)Math.Sqrt( x * x + y * y ); } }
-		public override string ToString() { return "(" + x.ToString( "F1" ) + ", " + y.ToString( "F1" ) + ")"; }
-	}
-
 	public struct Vector3
 	{
 		public float x, y, z;
 		public Vector3( float _x, float _y, float _z ) { x = _x; y = _y; z = _z; }
-		public Vector3( float _x, float _y ) { x = _x; y = _y; z = 0; }
 		public static Vector3 zero { get { return new Vector3( 0, 0, 0 ); } }
 		public static Vector3 one { get { return new Vector3( 1, 1, 1 ); } }
 		public static Vector3 forward { get { return new Vector3( 0, 0, 1 ); } }
-		public static Vector3 back { get { return new Vector3( 0, 0, -1 ); } }
 		public static Vector3 up { get { return new Vector3( 0, 1, 0 ); } }
-		public static Vector3 down { get { return new Vector3( 0, -1, 0 ); } }
 		public static Vector3 right { get { return new Vector3( 1, 0, 0 ); } }
-		public static Vector3 left { get { return new Vector3( -1, 0, 0 ); } }
 		public float this[int i] {
 			get { return i == 0 ? x : ( i == 1 ? y : z ); }
 			set { if( i == 0 ) x = value; else if( i == 1 ) y = value; else z = value; }
@@ -37,7 +21,6 @@ namespace UnityEngine
 		public Vector3 normalized {
 			get { float m = magnitude; return m > 1e-5f ? this / m : zero; }
 		}
-		public void Normalize() { this = normalized; }
 		public static Vector3 operator +( Vector3 a, Vector3 b ) { return new Vector3( a.x + b.x, a.y + b.y, a.z + b.z ); }
 		public static Vector3 operator -( Vector3 a, Vector3 b ) { return new Vector3( a.x - b.x, a.y - b.y, a.z - b.z ); }
 		public static Vector3 operator -( Vector3 a ) { return new Vector3( -a.x, -a.y, -a.z ); }
@@ -49,14 +32,8 @@ namespace UnityEngine
 		public override bool Equals( object o ) { return o is Vector3 && this == (Vector3)o; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
 		public static float Distance( Vector3 a, Vector3 b ) { return ( a - b ).magnitude; }
-		public static float Dot( Vector3 a, Vector3 b ) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross( Vector3 a, Vector3 b ) { return new Vector3( a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x ); }
 		public static Vector3 Scale( Vector3 a, Vector3 b ) { return new Vector3( a.x * b.x, a.y * b.y, a.z * b.z ); }
-		public static Vector3 Lerp( Vector3 a, Vector3 b, float t ) { t = Mathf.Clamp01( t ); return a + ( b - a ) * t; }
-		public static float Angle( Vector3 a, Vector3 b ) {
-			float d = Mathf.Clamp( Dot( a.normalized, b.normalized ), -1, 1 );
-			return (float)( Math.Acos( d ) * Mathf.Rad2Deg );
-		}
 		public override string ToString() { return "(" + x.ToString( "F1" ) + ", " + y.ToString( "F1" ) + ", " + z.ToString( "F1" ) + ")"; }
 	}
 
@@ -95,15 +72,6 @@ namespace UnityEngine
 			float pitch = (float)( -Math.Asin( Mathf.Clamp( forward.y, -1, 1 ) ) * Mathf.Rad2Deg );
 			return Euler( pitch, yaw, 0 );
 		}
-		public static Quaternion Slerp( Quaternion a, Quaternion b, float t ) {
-			t = Mathf.Clamp01( t );
-			float d = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-			if( d < 0 ) { b = new Quaternion( -b.x, -b.y, -b.z, -b.w ); d = -d; }
-			Quaternion r = new Quaternion( a.x + ( b.x - a.x ) * t, a.y + ( b.y - a.y ) * t, a.z + ( b.z - a.z ) * t, a.w + ( b.w - a.w ) * t );
-			float m = (float)Math.Sqrt( r.x * r.x + r.y * r.y + r.z * r.z + r.w * r.w );
-			return new Quaternion( r.x / m, r.y / m, r.z / m, r.w / m );
-		}
-		public static Quaternion Lerp( Quaternion a, Quaternion b, float t ) { return Slerp( a, b, t ); }
 		public Vector3 eulerAngles {
 			get {
 				float m12 = 2 * ( y * z - w * x ), m02 = 2 * ( x * z + w * y ), m22 = 1 - 2 * ( x * x + y * y );
@@ -113,7 +81,6 @@ namespace UnityEngine
 				float ez = (float)Math.Atan2( m10, m11 ) * Mathf.Rad2Deg;
 				return new Vector3( Mathf.Repeat( ex, 360 ), Mathf.Repeat( ey, 360 ), Mathf.Repeat( ez, 360 ) );
 			}
-			set { this = Euler( value ); }
 		}
 	}
 
@@ -121,16 +88,7 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color( float _r, float _g, float _b, float _a ) { r = _r; g = _g; b = _b; a = _a; }
-		public Color( float _r, float _g, float _b ) { r = _r; g = _g; b = _b; a = 1; }
 		public static Color white { get { return new Color( 1, 1, 1, 1 ); } }
-		public static Color black { get { return new Color( 0, 0, 0, 1 ); } }
-		public static Color gray { get { return new Color( 0.5f, 0.5f, 0.5f, 1 ); } }
-		public static Color red { get { return new Color( 1, 0, 0, 1 ); } }
-		public static Color clear { get { return new Color( 0, 0, 0, 0 ); } }
-		public static Color Lerp( Color x, Color y, float t ) {
-			t = Mathf.Clamp01( t );
-			return new Color( x.r + ( y.r - x.r ) * t, x.g + ( y.g - x.g ) * t, x.b + ( y.b - x.b ) * t, x.a + ( y.a - x.a ) * t );
-		}
 	}
 
 	public static class Mathf
@@ -144,24 +102,15 @@ namespace UnityEngine
 		public static float Max( float a, float b ) { return Math.Max( a, b ); }
 		public static int Min( int a, int b ) { return Math.Min( a, b ); }
 		public static int Max( int a, int b ) { return Math.Max( a, b ); }
-		public static float Sqrt( float f ) { return (float)Math.Sqrt( f ); }
-		public static float Sin( float f ) { return (float)Math.Sin( f ); }
-		public static float Cos( float f ) { return (float)Math.Cos( f ); }
 		public static float Atan2( float y, float x ) { return (float)Math.Atan2( y, x ); }
-		public static float Pow( float f, float p ) { return (float)Math.Pow( f, p ); }
-		public static float Sign( float f ) { return f >= 0 ? 1 : -1; }
 		public static int FloorToInt( float f ) { return (int)Math.Floor( f ); }
 		public static int CeilToInt( float f ) { return (int)Math.Ceiling( f ); }
-		public static int RoundToInt( float f ) { return (int)Math.Round( f, MidpointRounding.ToEven ); }
 		public static float Floor( float f ) { return (float)Math.Floor( f ); }
 		public static float Clamp( float v, float min, float max ) { return v < min ? min : ( v > max ? max : v ); }
 		public static int Clamp( int v, int min, int max ) { return v < min ? min : ( v > max ? max : v ); }
 		public static float Clamp01( float v ) { return Clamp( v, 0, 1 ); }
 		public static float Lerp( float a, float b, float t ) { return a + ( b - a ) * Clamp01( t ); }
 		public static float Repeat( float t, float length ) { return Clamp( t - Floor( t / length ) * length, 0, length ); }
-		public static float MoveTowards( float cur, float target, float maxDelta ) {
-			return Abs( target - cur ) <= maxDelta ? target : cur + Sign( target - cur ) * maxDelta;
-		}
 		public static float DeltaAngle( float cur, float target ) {
 			float d = Repeat( target - cur, 360 );
 			return d > 180 ? d - 360 : d;
@@ -172,7 +121,6 @@ namespace UnityEngine
 	{
 		static System.Random s_rand = new System.Random( 0 );
 		public static int seed { set { s_rand = new System.Random( value ); } }
-		public static void InitState( int _seed ) { seed = _seed; }
 		// 上限は含まない
 		public static int Range( int min, int max ) { return max <= min ? min : s_rand.Next( min, max ); }
 		public static float Range( float min, float max ) { return min + (float)s_rand.NextDouble() * ( max - min ); }
@@ -183,7 +131,6 @@ namespace UnityEngine
 	{
 		public Vector3 origin;
 		Vector3 m_direction;
-		public Ray( Vector3 _origin, Vector3 _direction ) { origin = _origin; m_direction = _direction.normalized; }
 		public Vector3 direction { get { return m_direction; } set { m_direction = value.normalized; } }
 		public Vector3 GetPoint( float d ) { return origin + m_direction * d; }
 	}

@@ -77,7 +77,6 @@ namespace UnityEngine
 		}
 		public static bool GetKey( KeyCode key ) { return s_held.Contains( key ) || s_pressed.Contains( key ); }
 		public static bool GetKeyDown( KeyCode key ) { return s_down.Contains( key ); }
-		public static bool GetKey( string name ) { return GetKey( ToKeyCode( name ) ); }
 		public static bool GetKeyDown( string name ) { return GetKeyDown( ToKeyCode( name ) ); }
 		public static bool anyKey { get { return s_held.Count > 0 || s_pressed.Count > 0; } }
 		public static bool anyKeyDown { get { return s_down.Count > 0; } }
@@ -109,13 +108,11 @@ namespace UnityEngine
 	{
 		static int s_level = 3;
 		public static void SetQualityLevel( int level ) { s_level = level; }
-		public static int GetQualityLevel() { return s_level; }
 	}
 
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; } = string.Empty;
-		public static bool isPlaying { get { return true; } }
 		/// <summary>Setting: PERSISTENT_DATA_PATH (environment) points the save folder elsewhere.</summary>
 		public static string persistentDataPath {
 			get {
@@ -134,7 +131,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1 : 0; } }
 	}
 
 	public static class Resources
@@ -146,7 +142,6 @@ namespace UnityEngine
 			if( path.StartsWith( "Sound" ) ) return new AudioClip { name = path };
 			if( path.Contains( "CubeMap" ) ) return new Cubemap { name = path };
 			if( path.StartsWith( "Texture" ) ) return new Texture2D { name = path };
-			Debug.LogWarning( "Resources.Load: nothing at " + path );
 			return null;
 		}
 		public static Object Load( string path, Type type ) {
@@ -168,7 +163,6 @@ namespace UnityEngine
 		public static void LogWarning( object message, Object context ) { LogWarning( message ); }
 		public static void LogError( object message ) { Engine.Log( "Error: " + message ); }
 		public static void DrawRay( Vector3 start, Vector3 dir ) { }
-		public static void DrawLine( Vector3 start, Vector3 end ) { }
 	}
 
 	public static class SystemInfo
@@ -194,17 +188,15 @@ namespace UnityEngine
 	/// <summary>
 	/// A real HTTP request, done before the coroutine resumes. Setting: GAME_SERVER=host:port (environment) replaces the address of every request.
 	/// </summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds( 10 ) };
-		public string url { get; private set; }
 		public string error { get; private set; }
 		public string text { get; private set; } = string.Empty;
 		public bool isDone { get { return true; } }
 
 		public WWW( string _url ) : this( _url, null ) { }
 		public WWW( string _url, WWWForm form ) {
-			url = _url;
 			string server = Environment.GetEnvironmentVariable( "GAME_SERVER" );
 			Uri uri = new Uri( _url );
 			if( !string.IsNullOrEmpty( server ) ) uri = new Uri( uri.Scheme + "://" + server + uri.PathAndQuery );
@@ -222,11 +214,10 @@ namespace UnityEngine
 				Debug.Log( "WWW " + uri + ": " + ( e.InnerException ?? e ).Message );
 			}
 		}
-		public void Dispose() { }
 	}
 
 	// 素材の代わり（空のアセット）
-	public class AudioClip : Object { public float length { get { return 0; } } }
+	public class AudioClip : Object { }
 	public class Texture : Object { }
 	public class Texture2D : Texture { }
 	public class Cubemap : Texture { }
@@ -237,7 +228,6 @@ namespace UnityEngine
 	{
 		public List<string> m_clipNames = new List<string>();
 		int m_playFrame = -1;
-		public string playingName { get; private set; }
 		public void AddClip( AnimationClip clip, string newName ) { m_clipNames.Add( newName ); }
 		public bool Play() { return Play( m_clipNames.Count > 0 ? m_clipNames[0] : string.Empty ); }
 		public bool Play( string _name ) {
@@ -245,13 +235,11 @@ namespace UnityEngine
 				Debug.LogWarning( "The animation state " + _name + " could not be played because it couldn't be found!" );
 				return false;
 			}
-			playingName = _name;
 			m_playFrame = Time.frameCount;
 			return true;
 		}
 		public void Stop() { m_playFrame = -1; }
 		public bool isPlaying { get { return m_playFrame == Time.frameCount; } }
-		public bool IsPlaying( string _name ) { return isPlaying && playingName == _name; }
 	}
 
 	public class AudioSource : Behaviour
@@ -271,10 +259,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60.0f;
 		public int cullingMask = -1;
-		public float depth;
-		public static Camera main { get { GameObject go = GameObject.FindWithTag( "MainCamera" ); return go != null ? go.camera : null; } }
 	}
 
 	public class Collider : Component
@@ -305,7 +290,5 @@ namespace UnityEngine
 	public class BoxCollider : Collider { }
 
 	[AttributeUsage( AttributeTargets.Class )] public class AddComponentMenu : Attribute { public AddComponentMenu( string menuName ) { } }
-	[AttributeUsage( AttributeTargets.Class )] public class RequireComponent : Attribute { public RequireComponent( Type t ) { } }
 	[AttributeUsage( AttributeTargets.Field )] public class SerializeField : Attribute { }
-	[AttributeUsage( AttributeTargets.Field )] public class HideInInspector : Attribute { }
 }
