@@ -190,7 +190,7 @@ public class BattleReplay : CmnBase
 		m_data.head.roundMax = CmnConfig.GetInstance().battleRoundMax;
 		Directory.CreateDirectory( folder );
 		// 日時とキャラで名前をつけるので、名前順が新しい順になる
-		string fileName = DateTime.Now.ToString( "yyyyMMdd_HHmmss" ) + "_" + m_data.head.actorTypeMyself + "_" + m_data.head.actorTypeEnemy + FILE_EXT;
+		string fileName = DateTime.Now.ToString( "yyyyMMdd_HHmmssfff" ) + "_" + m_data.head.actorTypeMyself + "_" + m_data.head.actorTypeEnemy + FILE_EXT;
 		m_data.Write( Path.Combine( folder, fileName ) );
 		Log.Info( "Replay saved : " + fileName );
 	}
