@@ -75,7 +75,7 @@ public class CharaSelController : CmnBase
     };
 
     /// <summary>
-    /// Each row gives the indices reached by moving right, left and vertically, then the fighter
+    /// Each row gives the indices reached by moving left, right and vertically, then the fighter
     /// type and name. Rows must stay in the same order as m_cursorList and m_charaTexList, since
     /// one index addresses all three.
     /// </summary>
@@ -104,7 +104,7 @@ public class CharaSelController : CmnBase
         public string           name;
 
 
-        public Cursor ( int _right, int _left, int _vertical, ActorSpec.TYPE _type, string _name )
+        public Cursor ( int _left, int _right, int _vertical, ActorSpec.TYPE _type, string _name )
         {
             right = _right;
             left = _left;

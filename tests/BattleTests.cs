@@ -120,6 +120,29 @@ public class BattleTests : TestGame
 	}
 
 	[Fact]
+	public void CharaSelCursorMovesAlongTheRowsLeftToRight()
+	{
+		// 上段 一夏・セシリア・シャルロット、下段 箒・鈴・ラウラ・ランダム（CURSOR_TBL の順に交互）
+		Engine.Load( "Battle" );
+		RunUntil( () => GameObject.Find( "BattleDebugMenu" ) != null );
+		Frames( 1 );
+		Press( KeyCode.Return );
+		RunUntil( () => GameObject.Find( "CharaSelMain" ) != null );
+		Frames( 15 );
+		CmnConfig config = CmnConfig.GetInstance();
+		Assert.Equal( ActorSpec.TYPE.BYAKUSHIKI, config.actorTypeMyself );
+		string[] moves = { "Horizontal", "Vertical", "Horizontal", "Horizontal" };
+		ActorSpec.TYPE[] expect = { ActorSpec.TYPE.BLUE_TEARS, ActorSpec.TYPE.SHENLONG, ActorSpec.TYPE.REGEN, ActorSpec.TYPE.NO };
+		for( int i = 0; i < moves.Length; i++ ) {
+			Input.SetAxis( moves[i], 1 );
+			Frames( 1 );
+			Input.SetAxis( moves[i], 0 );
+			Frames( 15 );
+			Assert.Equal( expect[i], config.actorTypeMyself );
+		}
+	}
+
+	[Fact]
 	public void DemoMatchEndsAndGivesNothing()
 	{
 		// デバッグメニューの最後の行（DEMO）はキャラ選択を飛ばす

@@ -142,6 +142,17 @@ public class MenuTests : TestGame
 	}
 
 	[Fact]
+	public void MainMenuShowsTheCharacter()
+	{
+		Config.isBoot = true;
+		StartAt( "MENU" );
+		Frames( 30 );
+		MenuChara chara = Ctrl.m_menuBg.m_chara;
+		Assert.True( chara.gameObject.activeInHierarchy );	// 背景のキャラが出ている
+		Assert.Equal( Vector3.zero, chara.transform.localPosition );
+	}
+
+	[Fact]
 	public void OptionChangeIsSavedAndReadBack()
 	{
 		Config.isBoot = true;

@@ -100,7 +100,6 @@ public static class MenuScene
 		bg.m_iconTex = Child( bg.m_goRoot.transform, "Icon" ).AddComponent<UITexture>();
 		bg.m_menuInfo = Info( bg.m_goRoot.transform, "Info" );
 		bg.m_menuTitle = Info( bg.m_goRoot.transform, "Title" );
-		bg.gameObject.SetActive( false );
 		return bg;
 	}
 
