@@ -272,7 +272,7 @@ namespace UnityEngine
 		static bool IsSerialized( Type t ) {
 			if( t.IsArray ) return IsSerialized( t.GetElementType() );
 			if( t.IsGenericType && t.GetGenericTypeDefinition() == typeof( List<> ) ) return IsSerialized( t.GetGenericArguments()[0] );
-			return t.IsValueType || t == typeof( string ) || typeof( Object ).IsAssignableFrom( t ) || t.IsSerializable;
+			return t.IsValueType || t == typeof( string ) || typeof( Object ).IsAssignableFrom( t ) || t.GetCustomAttribute<SerializableAttribute>() != null;
 		}
 		static object Remap( object v, Dictionary<Object, Object> map ) {
 			Object o = v as Object;
