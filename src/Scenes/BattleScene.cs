@@ -21,14 +21,14 @@ public static class BattleScene
 		bc.m_seqResult = BuildResult( ui );
 		bc.m_seqTotalResult = BuildTotalResult( ui );
 		bc.m_seqExp = Seq<BattleSeqExp>( ui, "BattleSeqExp" );
-		bc.m_seqExp.m_labelExp = Label( bc.m_seqExp.transform, "Exp", string.Empty );
-		bc.m_seqExp.m_labelLevel = Label( bc.m_seqExp.transform, "Level", string.Empty );
+		bc.m_seqExp.m_labelExp = SceneParts.Label( bc.m_seqExp.transform, "Exp", string.Empty );
+		bc.m_seqExp.m_labelLevel = SceneParts.Label( bc.m_seqExp.transform, "Level", string.Empty );
 		bc.m_seqTrophy = BuildTrophy( ui );
 		bc.m_seqContinue = Seq<BattleSeqContinue>( ui, "BattleSeqContinue" );
 		bc.m_seqContinue.m_labelList = Labels( bc.m_seqContinue.transform, "Menu", 2 );
-		Label( bc.m_seqContinue.transform, "Title", "CONTINUE?" );
+		SceneParts.Label( bc.m_seqContinue.transform, "Title", "CONTINUE?" );
 
-		bc.m_goCurtain = Anim( ui, "Curtain", "BattleCurtainFadeIn" ).gameObject;
+		bc.m_goCurtain = SceneParts.Anim( ui, "Curtain", "BattleCurtainFadeIn" ).gameObject;
 
 		bc.m_camera = BattleUiLayout.BuildCamera( null );
 		bc.m_tonemapping = bc.m_camera.gameObject.AddComponent<Tonemapping>();
@@ -42,19 +42,19 @@ public static class BattleScene
 	static BattleDebugMenu BuildDebugMenu( Transform _parent )
 	{
 		BattleDebugMenu menu = Seq<BattleDebugMenu>( _parent, "BattleDebugMenu" );
-		Label( menu.transform, "Title", "BATTLE DEBUG MENU" );
+		SceneParts.Label( menu.transform, "Title", "BATTLE DEBUG MENU" );
 		menu.m_labelList = Labels( menu.transform, "Mode", 4 );
-		menu.m_labelDemo = Label( menu.transform, "Demo", string.Empty );
-		menu.m_labelMock = Label( menu.transform, "Mock", string.Empty );
+		menu.m_labelDemo = SceneParts.Label( menu.transform, "Demo", string.Empty );
+		menu.m_labelMock = SceneParts.Label( menu.transform, "Mock", string.Empty );
 		return menu;
 	}
 
 	static BattleSeqBegin BuildBegin( Transform _parent )
 	{
 		BattleSeqBegin seq = Seq<BattleSeqBegin>( _parent, "BattleSeqBegin" );
-		seq.m_sprRound = Child( seq.transform, "Round" ).AddComponent<UISprite>();
+		seq.m_sprRound = SceneParts.Child( seq.transform, "Round" ).AddComponent<UISprite>();
 		seq.m_goRound = seq.m_sprRound.gameObject;
-		seq.m_goStart = Label( seq.transform, "Start", "START" ).gameObject;
+		seq.m_goStart = SceneParts.Label( seq.transform, "Start", "START" ).gameObject;
 		return seq;
 	}
 
@@ -65,7 +65,7 @@ public static class BattleScene
 		seq.m_goTimeUp = Banner( seq.transform, "TimeUp", "BattleSeqTimeUp", "TIME UP" );
 		seq.m_windowList = new List<BattleSeqResultWindow>();
 		foreach( string name in new string[] { "Win", "Lose", "Draw" } ) {
-			GameObject go = Child( seq.transform, "Window" + name );
+			GameObject go = SceneParts.Child( seq.transform, "Window" + name );
 			go.SetActive( false );
 			BattleSeqResultWindow win = go.AddComponent<BattleSeqResultWindow>();
 			win.m_frameOpenAnimName = "BattleResultFrameOpen";
@@ -74,8 +74,8 @@ public static class BattleScene
 			win.m_textCloseAnimName = "BattleResultTextClose";
 			win.m_compSprName = "BattleResult" + name;
 			win.m_timeUpSprName = "BattleResult" + name + "TimeUp";
-			win.m_frameAnim = Anim( go.transform, "Frame", win.m_frameOpenAnimName, win.m_frameCloseAnimName );
-			win.m_textAnim = Anim( go.transform, "Text", win.m_textOpenAnimName, win.m_textCloseAnimName );
+			win.m_frameAnim = SceneParts.Anim( go.transform, "Frame", win.m_frameOpenAnimName, win.m_frameCloseAnimName );
+			win.m_textAnim = SceneParts.Anim( go.transform, "Text", win.m_textOpenAnimName, win.m_textCloseAnimName );
 			win.m_sprText = win.m_textAnim.gameObject.AddComponent<UISprite>();
 			win.m_sprText.spriteName = win.m_compSprName;
 			seq.m_windowList.Add( win );
@@ -90,12 +90,12 @@ public static class BattleScene
 		seq.m_closeFrameAnimName = "BattleTotalFrameClose";
 		seq.m_openStrAnimName = "BattleTotalStrOpen";
 		seq.m_closeStrAnimName = "BattleTotalStrClose";
-		seq.m_goWin = Label( seq.transform, "Win", "YOU WIN" ).gameObject;
-		seq.m_winFrameAnim = Anim( seq.m_goWin.transform, "Frame", seq.m_openFrameAnimName, seq.m_closeFrameAnimName );
-		seq.m_winStrAnim = Anim( seq.m_goWin.transform, "Str", seq.m_openStrAnimName, seq.m_closeStrAnimName );
-		seq.m_goLose = Label( seq.transform, "Lose", "YOU LOSE" ).gameObject;
-		seq.m_loseFrameAnim = Anim( seq.m_goLose.transform, "Frame", seq.m_openFrameAnimName, seq.m_closeFrameAnimName );
-		seq.m_loseStrAnim = Anim( seq.m_goLose.transform, "Str", seq.m_openStrAnimName, seq.m_closeStrAnimName );
+		seq.m_goWin = SceneParts.Label( seq.transform, "Win", "YOU WIN" ).gameObject;
+		seq.m_winFrameAnim = SceneParts.Anim( seq.m_goWin.transform, "Frame", seq.m_openFrameAnimName, seq.m_closeFrameAnimName );
+		seq.m_winStrAnim = SceneParts.Anim( seq.m_goWin.transform, "Str", seq.m_openStrAnimName, seq.m_closeStrAnimName );
+		seq.m_goLose = SceneParts.Label( seq.transform, "Lose", "YOU LOSE" ).gameObject;
+		seq.m_loseFrameAnim = SceneParts.Anim( seq.m_goLose.transform, "Frame", seq.m_openFrameAnimName, seq.m_closeFrameAnimName );
+		seq.m_loseStrAnim = SceneParts.Anim( seq.m_goLose.transform, "Str", seq.m_openStrAnimName, seq.m_closeStrAnimName );
 		return seq;
 	}
 
@@ -106,10 +106,10 @@ public static class BattleScene
 		seq.m_iconCloseAnimName = "BattleTrophyIconClose";
 		seq.m_baseOpenAnimName = "BattleTrophyBaseOpen";
 		seq.m_baseCloseAnimName = "BattleTrophyBaseClose";
-		seq.m_iconAnim = Anim( seq.transform, "Icon", seq.m_iconOpenAnimName, seq.m_iconCloseAnimName );
-		seq.m_baseAnim = Anim( seq.transform, "Base", seq.m_baseOpenAnimName, seq.m_baseCloseAnimName );
-		seq.m_title = Child( seq.m_baseAnim.transform, "Title" ).AddComponent<UISprite>();
-		seq.m_info = Child( seq.m_baseAnim.transform, "Info" ).AddComponent<UISprite>();
+		seq.m_iconAnim = SceneParts.Anim( seq.transform, "Icon", seq.m_iconOpenAnimName, seq.m_iconCloseAnimName );
+		seq.m_baseAnim = SceneParts.Anim( seq.transform, "Base", seq.m_baseOpenAnimName, seq.m_baseCloseAnimName );
+		seq.m_title = SceneParts.Child( seq.m_baseAnim.transform, "Title" ).AddComponent<UISprite>();
+		seq.m_info = SceneParts.Child( seq.m_baseAnim.transform, "Info" ).AddComponent<UISprite>();
 		return seq;
 	}
 
@@ -118,7 +118,7 @@ public static class BattleScene
 	// 演出は隠れた状態で置き、BattleController が出す
 	static T Seq<T>( Transform _parent, string _name ) where T : Component
 	{
-		GameObject go = Child( _parent, _name );
+		GameObject go = SceneParts.Child( _parent, _name );
 		go.SetActive( false );
 		return go.AddComponent<T>();
 	}
@@ -126,42 +126,19 @@ public static class BattleScene
 	// 出ると自分で隠れる帯（時間切れ・シールド切れ）
 	static GameObject Banner( Transform _parent, string _name, string _clip, string _text )
 	{
-		GameObject go = Label( _parent, _name, _text ).gameObject;
+		GameObject go = SceneParts.Label( _parent, _name, _text ).gameObject;
 		go.SetActive( false );
 		go.AddComponent<Animation>().AddClip( new AnimationClip(), _clip );
 		go.AddComponent<AnimationController>();
 		return go;
 	}
 
-	static Animation Anim( Transform _parent, string _name, params string[] _clips )
-	{
-		Animation anim = Child( _parent, _name ).AddComponent<Animation>();
-		foreach( string clip in _clips ) {
-			anim.AddClip( new AnimationClip(), clip );
-		}
-		return anim;
-	}
-
 	static List<UILabel> Labels( Transform _parent, string _name, int _num )
 	{
 		List<UILabel> list = new List<UILabel>();
 		for( int i=0; i<_num; i++ ) {
-			list.Add( Label( _parent, _name + i, string.Empty ) );
+			list.Add( SceneParts.Label( _parent, _name + i, string.Empty ) );
 		}
 		return list;
-	}
-
-	static UILabel Label( Transform _parent, string _name, string _text )
-	{
-		UILabel label = Child( _parent, _name ).AddComponent<UILabel>();
-		label.text = _text;
-		return label;
-	}
-
-	static GameObject Child( Transform _parent, string _name )
-	{
-		GameObject go = new GameObject( _name );
-		go.transform.parent = _parent;
-		return go;
 	}
 }

@@ -14,22 +14,13 @@ public static class EndingScene
 		EndingController ec = goMain.AddComponent<EndingController>();
 		ec.m_rollAnimList = new List<Animation>();
 		for( int i=0; i<ROLL_NUM; i++ ) {
-			Animation roll = Anim( goMain.transform, "Roll" + i, "EndingRollOut" );
+			Animation roll = SceneParts.Anim( goMain.transform, "Roll" + i, "EndingRollOut" );
 			roll.gameObject.AddComponent<UISprite>().spriteName = "EndingRoll" + ( i + 1 );
 			roll.gameObject.SetActive( false );
 			ec.m_rollAnimList.Add( roll );
 		}
-		ec.m_challengeAnim = Anim( goMain.transform, "Challenge", "EndingChallengeOut" );
+		ec.m_challengeAnim = SceneParts.Anim( goMain.transform, "Challenge", "EndingChallengeOut" );
 		ec.m_challengeAnim.gameObject.AddComponent<UILabel>().text = "CHALLENGE A HARDER DIFFICULTY";
 		ec.m_challengeAnim.gameObject.SetActive( false );
-	}
-
-	static Animation Anim( Transform _parent, string _name, string _clip )
-	{
-		GameObject go = new GameObject( _name );
-		go.transform.parent = _parent;
-		Animation anim = go.AddComponent<Animation>();
-		anim.AddClip( new AnimationClip(), _clip );
-		return anim;
 	}
 }

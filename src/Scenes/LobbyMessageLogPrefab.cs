@@ -9,16 +9,9 @@ public static class LobbyMessageLogPrefab
 	{
 		GameObject go = new GameObject( "LobbyMessageLog" );
 		LobbyMessageLog log = go.AddComponent<LobbyMessageLog>();
-		log.m_name = Label( go.transform, "Name" );
-		log.m_message = Label( go.transform, "Message" );
-		log.m_time = Label( go.transform, "Time" );
+		log.m_name = SceneParts.Label( go.transform, "Name", string.Empty );
+		log.m_message = SceneParts.Label( go.transform, "Message", string.Empty );
+		log.m_time = SceneParts.Label( go.transform, "Time", string.Empty );
 		return go;
-	}
-
-	private static UILabel Label( Transform _parent, string _name )
-	{
-		GameObject go = new GameObject( _name );
-		go.transform.parent = _parent;
-		return go.AddComponent<UILabel>();
 	}
 }

@@ -9,26 +9,11 @@ public static class LobbyPlayerFramePrefab
 	{
 		GameObject go = new GameObject( "LobbyPlayerFrame" );
 		LobbyPlayer player = go.AddComponent<LobbyPlayer>();
-		player.m_goFrame = Sprite( go.transform, "Frame", "LobbyPlayerFrame" );
-		player.m_goFrameEff = Sprite( go.transform, "FrameEff", "LobbyPlayerFrameEff" );
+		player.m_goFrame = SceneParts.Sprite( go.transform, "Frame", "LobbyPlayerFrame" ).gameObject;
+		player.m_goFrameEff = SceneParts.Sprite( go.transform, "FrameEff", "LobbyPlayerFrameEff" ).gameObject;
 		player.m_goFrameEff.SetActive( false );
-		player.m_name = Label( go.transform, "Name" );
-		player.m_comment = Label( go.transform, "Comment" );
+		player.m_name = SceneParts.Label( go.transform, "Name", string.Empty );
+		player.m_comment = SceneParts.Label( go.transform, "Comment", string.Empty );
 		return go;
-	}
-
-	private static GameObject Sprite( Transform _parent, string _name, string _spriteName )
-	{
-		GameObject go = new GameObject( _name );
-		go.transform.parent = _parent;
-		go.AddComponent<UISprite>().spriteName = _spriteName;
-		return go;
-	}
-
-	private static UILabel Label( Transform _parent, string _name )
-	{
-		GameObject go = new GameObject( _name );
-		go.transform.parent = _parent;
-		return go.AddComponent<UILabel>();
 	}
 }

@@ -14,24 +14,24 @@ public static class LobbyScene
 
 		// 名前入力
 		UIInput nameInput = Input( "NameInput" );
-		LobbyNameEntry nameEntry = Child( null, "LobbyNameEntry" ).AddComponent<LobbyNameEntry>();
+		LobbyNameEntry nameEntry = SceneParts.Child( null, "LobbyNameEntry" ).AddComponent<LobbyNameEntry>();
 		nameEntry.m_input = nameInput;
 		nameInput.transform.parent = nameEntry.transform;
-		Label( nameEntry.transform, "Title", "名前を入力してください" );
+		SceneParts.Label( nameEntry.transform, "Title", "名前を入力してください" );
 		parts.Add( nameEntry.transform );
 
 		// チャットの一覧
-		LobbyMessageList message = Child( null, "LobbyMessageList" ).AddComponent<LobbyMessageList>();
+		LobbyMessageList message = SceneParts.Child( null, "LobbyMessageList" ).AddComponent<LobbyMessageList>();
 		message.m_prefab = (GameObject)Resources.Load( "Prefabs/Lobby/LobbyMessageLog" );
-		message.m_trRoot = Child( message.transform, "Root" ).transform;
+		message.m_trRoot = SceneParts.Child( message.transform, "Root" ).transform;
 		parts.Add( message.transform );
 
 		// 対戦相手の一覧（ボタンを兼ねる）
 		LobbyPlayerList player = Button<LobbyPlayerList>( "LobbyPlayerList", "対戦相手" );
 		player.m_prefab = (GameObject)Resources.Load( "Prefabs/Lobby/LobbyPlayerFrame" );
-		player.m_trRoot = Child( player.transform, "Root" ).transform;
-		GameObject cover = Child( player.transform, "Cover" );
-		Sprite( cover.transform, "Sprite", "LobbyPlayerListCover" );
+		player.m_trRoot = SceneParts.Child( player.transform, "Root" ).transform;
+		GameObject cover = SceneParts.Child( player.transform, "Cover" );
+		SceneParts.Sprite( cover.transform, "Sprite", "LobbyPlayerListCover" );
 		parts.Add( player.transform );
 
 		// 発言とコメントの入力
@@ -67,9 +67,9 @@ public static class LobbyScene
 		ctrl.m_cursorList = cursorList;
 
 		// 自分の情報
-		ctrl.m_playerName = Label( goMain.transform, "PlayerName", string.Empty );
-		ctrl.m_playerLv = Label( goMain.transform, "PlayerLv", string.Empty );
-		ctrl.m_playerRecord = Label( goMain.transform, "PlayerRecord", string.Empty );
+		ctrl.m_playerName = SceneParts.Label( goMain.transform, "PlayerName", string.Empty );
+		ctrl.m_playerLv = SceneParts.Label( goMain.transform, "PlayerLv", string.Empty );
+		ctrl.m_playerRecord = SceneParts.Label( goMain.transform, "PlayerRecord", string.Empty );
 	}
 
 	private static LobbyInput InputButton( string _name, string _text, LobbyInput.MODE _mode, LobbyMessageList _messageList )
@@ -88,38 +88,17 @@ public static class LobbyScene
 	/// </summary>
 	private static T Button<T>( string _name, string _text ) where T : LobbyBtn
 	{
-		T btn = Child( null, _name ).AddComponent<T>();
-		Label( btn.transform, "Label", _text );
-		btn.m_btnAct = Sprite( btn.transform, "Act", _name + "Act" ).gameObject;
+		T btn = SceneParts.Child( null, _name ).AddComponent<T>();
+		SceneParts.Label( btn.transform, "Label", _text );
+		btn.m_btnAct = SceneParts.Sprite( btn.transform, "Act", _name + "Act" ).gameObject;
 		btn.m_btnAct.SetActive( false );
-		btn.m_btnOn = Sprite( btn.transform, "On", _name + "On" ).gameObject;
+		btn.m_btnOn = SceneParts.Sprite( btn.transform, "On", _name + "On" ).gameObject;
 		btn.m_btnOn.SetActive( false );
 		return btn;
 	}
 
 	private static UIInput Input( string _name )
 	{
-		return Child( null, _name ).AddComponent<UIInput>();
-	}
-
-	private static UILabel Label( Transform _parent, string _name, string _text )
-	{
-		UILabel label = Child( _parent, _name ).AddComponent<UILabel>();
-		label.text = _text;
-		return label;
-	}
-
-	private static UISprite Sprite( Transform _parent, string _name, string _spriteName )
-	{
-		UISprite sprite = Child( _parent, _name ).AddComponent<UISprite>();
-		sprite.spriteName = _spriteName;
-		return sprite;
-	}
-
-	private static GameObject Child( Transform _parent, string _name )
-	{
-		GameObject go = new GameObject( _name );
-		go.transform.parent = _parent;
-		return go;
+		return SceneParts.Child( null, _name ).AddComponent<UIInput>();
 	}
 }
