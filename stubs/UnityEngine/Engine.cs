@@ -18,7 +18,7 @@ namespace UnityEngine
 		static Dictionary<string, Action> s_levels = new Dictionary<string, Action>();
 		static Dictionary<string, Func<GameObject>> s_prefabs = new Dictionary<string, Func<GameObject>>();
 		static Dictionary<string, GameObject> s_templates = new Dictionary<string, GameObject>();
-		static Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string, int), MethodInfo> s_methods = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static bool s_isBuilding;
 
 		/// <summary>Every line the game logs.</summary>
@@ -98,7 +98,7 @@ namespace UnityEngine
 		// メッセージ
 		internal static object Invoke( Component c, string method, params object[] args ) {
 			Type type = c.GetType();
-			string key = type.FullName + "." + method + "/" + args.Length;
+			var key = ( type, method, args.Length );
 			MethodInfo mi;
 			if( !s_methods.TryGetValue( key, out mi ) ) {
 				for( Type t = type; t != null && mi == null && t != typeof( MonoBehaviour ); t = t.BaseType ) {
