@@ -55,6 +55,7 @@ public static class BattleScene
 		seq.m_sprRound = SceneParts.Child( seq.transform, "Round" ).AddComponent<UISprite>();
 		seq.m_goRound = seq.m_sprRound.gameObject;
 		seq.m_goStart = SceneParts.Label( seq.transform, "Start", "START" ).gameObject;
+		seq.m_goStart.SetActive( false );
 		return seq;
 	}
 
