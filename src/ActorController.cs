@@ -5,16 +5,16 @@ using UnityEngine;
 /// </summary>
 public class ActorController : CmnBase
 {
-	private const float FRAME_TIME = 1.0f / 60.0f;	// 1フレームの時間（リプレイで同じ動きになるよう固定）
-	private const float ATTACK_TIME = 0.2f;			// 攻撃の硬直
-	private const float DAMAGE_TIME = 0.3f;			// 被ダメージの硬直
-	private const float DOWN_TIME = 1.0f;			// ダウンの時間（この間は攻撃が当たらない）
-	private const float HEAVY_RATE = 1.5f;			// 中攻撃のダメージ倍率
-	private const float DASH_RATE = 2.0f;			// ダッシュの速度倍率
-	private const float RISE_MAX = 10.0f;			// 上昇できる高さ
-	private const float BODY_LENGTH = 2.0f;			// これより相手に近づけない
-	private const float PINCH_RATE = 0.3f;			// ピンチとみなすシールドの割合
-	private const float AI_ATK_RATE = 0.2f;			// AI が攻撃できるフレームに攻撃する確率
+	private readonly float FRAME_TIME = 1.0f / 60.0f;	// 1フレームの時間（リプレイで同じ動きになるよう固定）
+	private readonly float ATTACK_TIME = 0.2f;			// 攻撃の硬直
+	private readonly float DAMAGE_TIME = 0.3f;			// 被ダメージの硬直
+	private readonly float DOWN_TIME = 1.0f;			// ダウンの時間（この間は攻撃が当たらない）
+	private readonly float HEAVY_RATE = 1.5f;			// 中攻撃のダメージ倍率
+	private readonly float DASH_RATE = 2.0f;			// ダッシュの速度倍率
+	private readonly float RISE_MAX = 10.0f;			// 上昇できる高さ
+	private readonly float BODY_LENGTH = 2.0f;			// これより相手に近づけない
+	private readonly float PINCH_RATE = 0.3f;			// ピンチとみなすシールドの割合
+	private readonly float AI_ATK_RATE = 0.2f;			// AI が攻撃できるフレームに攻撃する確率
 
 	public int userId;
 	public ActorInput.TYPE inputType;
@@ -60,8 +60,13 @@ public class ActorController : CmnBase
 		ResetInput();
 	}
 
-	public void SetBegin() { m_isSleep = false; }
-	public void SetSleep() { m_isSleep = true; }
+	public void SetBegin() {
+		m_isSleep = false;
+	}
+
+	public void SetSleep() {
+		m_isSleep = true;
+	}
 
 	public void SetWin() {
 		m_isSleep = true;
@@ -71,9 +76,13 @@ public class ActorController : CmnBase
 		}
 	}
 
-	public void ResetInput() { input = new ActorInput(); }
+	public void ResetInput() {
+		input = new ActorInput();
+	}
 
-	public void SetReplay( ActorInput _frame ) { m_replayFrame = _frame; }
+	public void SetReplay( ActorInput _frame ) {
+		m_replayFrame = _frame;
+	}
 
 	/// <summary>
 	/// 1フレームの処理

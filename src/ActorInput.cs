@@ -15,7 +15,10 @@ public class ActorInput
 	public bool atkR;			// 右攻撃
 	public bool atkC;			// 中攻撃（ダウンを取る）
 
-	public ActorInput Clone() { return (ActorInput)MemberwiseClone(); }
+	public ActorInput Clone()
+	{
+		return (ActorInput)MemberwiseClone();
+	}
 
 	// リプレイファイルへの書き出しと読み込み
 	public void Write( BinaryWriter _writer )

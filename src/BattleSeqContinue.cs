@@ -9,9 +9,4 @@ public class BattleSeqContinue : BattleSeqSelect
 	{
 		get { return (MENU)m_cursor; }
 	}
-
-
-	public BattleSeqContinue() : base( "RETRY", "END" )
-	{
-	}
 }

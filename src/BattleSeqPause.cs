@@ -11,11 +11,6 @@ public class BattleSeqPause : BattleSeqSelect
 	}
 
 
-	public BattleSeqPause() : base( "RESUME", "END" )
-	{
-	}
-
-
 	protected override bool IsDecide()
 	{
 		if( CmnInput.GetButtonDown( CmnInput.BUTTON.PAUSE ) )

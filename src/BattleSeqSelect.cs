@@ -16,20 +16,13 @@ public class BattleSeqSelect : MenuBase
 	};
 
 	public List<UILabel> m_labelList = null;	// 項目順
-
-	private readonly string[] m_menuText;
+	public string[] m_menuText = null;			// 項目順
 	private STEP m_step = STEP.NO;
 	protected int m_cursor = 0;
 
 	public bool isFinish
 	{
 		get { return m_step == STEP.END; }
-	}
-
-
-	protected BattleSeqSelect( params string[] _menuText )
-	{
-		m_menuText = _menuText;
 	}
 
 

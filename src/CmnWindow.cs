@@ -13,7 +13,7 @@ public class CmnWindow : MonoSingleton<CmnWindow>
 		CANCEL,			// キャンセルか Close() で閉じる
 	}
 
-	private const float AXIS_MARGIN = 0.7f;
+	private readonly float AXIS_MARGIN = 0.7f;
 
 	private MODE		m_mode;
 	private bool		m_isOpen;

@@ -11,7 +11,7 @@ public class PhotonController : CmnBase
 	public const byte EVENT_BATTLE_STEP = 2;	// 戦闘ステップ int
 	public const byte EVENT_INPUT = 3;			// 1フレームの入力 ActorInput
 
-	private const int ROOM_PLAYER_MAX = 2;		// 対戦は二人
+	private readonly int ROOM_PLAYER_MAX = 2;		// 対戦は二人
 
 	private bool m_isConnect = false;				// 接続を要求した
 	private bool m_isJoinLobby = false;

@@ -7,9 +7,9 @@ using UnityEngine;
 /// </summary>
 public class SoundManager : MonoSingleton<SoundManager>
 {
-	private const int PLAYER_MAX = 2;
-	private const string BGM_PATH = "Sound/Bgm/";
-	private const string SE_PATH = "Sound/Se/";
+	private static readonly int PLAYER_MAX = 2;
+	private readonly string BGM_PATH = "Sound/Bgm/";
+	private readonly string SE_PATH = "Sound/Se/";
 
 	private AudioSource		m_bgmSource;
 	private AudioSource		m_seSource;

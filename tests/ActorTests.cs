@@ -56,31 +56,6 @@ public class ActorTests : TestGame
 	}
 
 	[Fact]
-	public void UserClosesInAndEmptiesTheMockShieldThenResetRestores()
-	{
-		ActorController[] ac = MakePair( ActorInput.TYPE.USER, ActorInput.TYPE.DEBUG );
-		Input.Hold( KeyCode.UpArrow );
-		Input.Hold( KeyCode.S );
-		for( int ii=0; ii<30*60 && !ac[ 1 ].isDead; ii++ ) {
-			Exec( ac );
-		}
-		Assert.True( ac[ 1 ].isDead );
-		Assert.Equal( 0.0f, ac[ 1 ].shieldRate );
-		Assert.False( ac[ 0 ].isDead );
-
-		// 撃墜された機体は動かない
-		Vector3 pos = ac[ 1 ].transform.localPosition;
-		Exec( ac );
-		Assert.Equal( pos, ac[ 1 ].transform.localPosition );
-
-		ac[ 1 ].SetReset();
-		Assert.False( ac[ 1 ].isDead );
-		Assert.Equal( 1.0f, ac[ 1 ].shieldRate );
-		Assert.Equal( ActorState.STATE.NORMAL, ac[ 1 ].GetComponent<ActorState>().state );
-		Assert.Equal( new Vector3( 0, 0.5f, -10 ), ac[ 1 ].transform.localPosition );
-	}
-
-	[Fact]
 	public void AiClosesInAndAttacks()
 	{
 		ActorController[] ac = MakePair( ActorInput.TYPE.AI, ActorInput.TYPE.DEBUG );

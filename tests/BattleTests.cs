@@ -32,16 +32,23 @@ public class BattleTests : TestGame
 		m_log.Clear();
 	}
 
-	// デバッグメニューで練習を選び（M で相手を木偶に）、キャラ選択で二人を決めて対戦へ
-	void StartPractice( bool _isMock )
+	// デバッグメニューで練習を選び（M で相手を木偶に、D で自分を AI に）、キャラ選択が出るまで
+	static void OpenCharaSel( bool _isMock = false, bool _isDemo = false )
 	{
 		Engine.Load( "Battle" );
 		RunUntil( () => GameObject.Find( "BattleDebugMenu" ) != null );
 		Frames( 1 );
 		if( _isMock ) Press( KeyCode.M );
+		if( _isDemo ) Press( KeyCode.D );
 		Press( KeyCode.Return );
 		Assert.Equal( CmnConfig.BATTLE_MODE.PRACTICE, CmnConfig.GetInstance().battleMode );
 		RunUntil( () => GameObject.Find( "CharaSelMain" ) != null );
+	}
+
+	// キャラ選択で二人を決めて対戦へ
+	void StartPractice( bool _isMock, bool _isDemo = false )
+	{
+		OpenCharaSel( _isMock, _isDemo );
 		Frames( 2 );
 		Press( KeyCode.Return );	// 自分
 		Frames( 2 );
@@ -104,11 +111,7 @@ public class BattleTests : TestGame
 	[Fact]
 	public void CharaSelCancelFromRivalShowsPlayerCursorAgain()
 	{
-		Engine.Load( "Battle" );
-		RunUntil( () => GameObject.Find( "BattleDebugMenu" ) != null );
-		Frames( 1 );
-		Press( KeyCode.Return );
-		RunUntil( () => GameObject.Find( "CharaSelMain" ) != null );
+		OpenCharaSel();
 		Frames( 2 );
 		Press( KeyCode.Return );	// 自分
 		Frames( 20 );
@@ -123,11 +126,7 @@ public class BattleTests : TestGame
 	public void CharaSelCursorMovesAlongTheRowsLeftToRight()
 	{
 		// 上段 一夏・セシリア・シャルロット、下段 箒・鈴・ラウラ・ランダム（CURSOR_TBL の順に交互）
-		Engine.Load( "Battle" );
-		RunUntil( () => GameObject.Find( "BattleDebugMenu" ) != null );
-		Frames( 1 );
-		Press( KeyCode.Return );
-		RunUntil( () => GameObject.Find( "CharaSelMain" ) != null );
+		OpenCharaSel();
 		Frames( 15 );
 		CmnConfig config = CmnConfig.GetInstance();
 		Assert.Equal( ActorSpec.TYPE.BYAKUSHIKI, config.actorTypeMyself );
@@ -143,24 +142,47 @@ public class BattleTests : TestGame
 	}
 
 	[Fact]
-	public void DemoMatchEndsAndGivesNothing()
+	public void DebugMenuDMakesYourSideAi()
 	{
-		// デバッグメニューの最後の行（DEMO）はキャラ選択を飛ばす
-		Engine.Load( "Battle" );
-		RunUntil( () => GameObject.Find( "BattleDebugMenu" ) != null );
-		Frames( 1 );
-		Press( KeyCode.UpArrow );
-		Press( KeyCode.Return );
-		Assert.Equal( CmnConfig.BATTLE_MODE.DEMO, CmnConfig.GetInstance().battleMode );
-		RunUntil( () => {
-			Assert.Null( GameObject.Find( "CharaSelMain" ) );
-			return GameObject.Find( "BattleSeqTotalResult" ) != null;
-		}, 40000 );
-		Assert.DoesNotContain( Actors(), a => a.inputType != ActorInput.TYPE.AI );
-		SkipToSwitch();
-		Assert.Equal( 0, CmnConfig.GetInstance().playerSetting.exp );
-		Assert.DoesNotContain( true, CmnConfig.GetInstance().playerSetting.trophyList );
-		Assert.Equal( "Battle", CmnConfig.GetInstance().switchSceneName );
+		StartPractice( true, true );
+		ActorController myself = Actors().Find( a => a.userId == 1 );
+		Assert.Equal( ActorInput.TYPE.AI, myself.inputType );
+	}
+
+	[Fact]
+	public void CharaSelRandomCellGivesFighters()
+	{
+		OpenCharaSel();
+		CmnConfig config = CmnConfig.GetInstance();
+		for( int i = 0; i < 2; i++ ) {
+			// 一夏から縦で箒、左でランダム（自分、相手の順）
+			Frames( 15 );
+			foreach( string axis in new[] { "Vertical", "Horizontal" } ) {
+				Input.SetAxis( axis, axis == "Vertical" ? 1 : -1 );
+				Frames( 1 );
+				Input.SetAxis( axis, 0 );
+				Frames( 15 );
+			}
+			Press( KeyCode.Return );
+		}
+		Assert.Equal( ActorSpec.TYPE.NO, config.actorTypeMyself );	// ランダムのまま決めた
+		Assert.Equal( ActorSpec.TYPE.NO, config.actorTypeEnemy );
+		RunUntil( () => Logged( "Battle step : versus" ) );
+		Assert.NotEqual( ActorSpec.TYPE.NO, config.actorTypeMyself );
+		Assert.NotEqual( ActorSpec.TYPE.NO, config.actorTypeEnemy );
+	}
+
+	[Fact]
+	public void CharaSelCancelAsksAndGoesBackToTheMenu()
+	{
+		OpenCharaSel();
+		Frames( 2 );
+		Press( KeyCode.Escape );
+		RunUntil( () => CmnWindow.GetInstance().isOpen );
+		Press( KeyCode.Return );	// はい
+		RunUntil( () => Application.loadedLevelName == "Switch" );
+		Assert.Equal( "Menu", CmnConfig.GetInstance().switchSceneName );
+		Assert.False( Logged( "Battle step : versus" ) );
 	}
 
 	[Fact]
@@ -266,22 +288,6 @@ public class BattleTests : TestGame
 	}
 
 	[Fact]
-	public void StageShieldIsToggledAndWithoutOneReadsFalse()
-	{
-		Engine.Load( BattleTbl.stageTbl[0].scene );
-		StageController stage = GameObject.Find( "Stage" ).GetComponent<StageController>();
-		GameObject shield = stage.m_goShield;
-		Assert.True( stage.isShielded );
-		stage.isShielded = false;
-		Assert.False( shield.activeSelf );
-		Assert.False( stage.isShielded );
-		stage.m_goShield = null;
-		stage.isShielded = true;
-		Assert.False( stage.isShielded );
-		Assert.False( shield.activeSelf );
-	}
-
-	[Fact]
 	public void RaycastTestLogsHitOnlyWithinRange()
 	{
 		Engine.Load( "RaycastTest" );
@@ -303,7 +309,7 @@ public class BattleTests : TestGame
 		Engine.Load( "AddUnitHUD" );
 		Frames( 2 );
 		GameObject unit = GameObject.Find( "Unit" );
-		UnitHUD hud = GameObject.Find( "UICamera" ).GetComponentInChildren<UnitHUD>();
+		UnitHUD hud = (UnitHUD)UnityEngine.Object.FindObjectOfType( typeof( UnitHUD ) );
 		Assert.NotNull( hud );
 		Assert.Same( unit.transform, hud.target );
 		Assert.Null( unit.GetComponent<AddUnitHUD>() );

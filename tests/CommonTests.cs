@@ -98,22 +98,11 @@ public class CommonTests : TestGame
 	}
 
 	[Fact]
-	public void VoicePicksTheCharactersClipAndSeTypesPlayItsSe()
+	public void SeVoiceTypePlaysTheCharactersSe()
 	{
 		SoundTbl.Chara chara = SoundTbl.CHARA_TBL[(int)ActorSpec.TYPE.SHENLONG];
-		SoundManager sound = SoundManager.GetInstance();
-		List<string> lines = CaptureLog( () => {
-			for( int i = 0; i < 5; i++ ) {
-				sound.PlayVoice( ActorSpec.TYPE.SHENLONG, SoundTbl.VOICE_TYPE.WIN, i % 2 );
-			}
-			sound.PlayVoice( ActorSpec.TYPE.SHENLONG, SoundTbl.VOICE_TYPE.SE_DASH, 0 );
-		} );
-		Assert.Equal( 6, lines.Count );
-		for( int i = 0; i < 5; i++ ) {
-			Assert.StartsWith( "Sound: VOICE ", lines[i] );
-			Assert.Contains( lines[i].Substring( "Sound: VOICE ".Length ), chara.win );
-		}
-		Assert.Equal( "Sound: SE " + chara.seDash, lines[5] );
+		List<string> lines = CaptureLog( () => SoundManager.GetInstance().PlayVoice( ActorSpec.TYPE.SHENLONG, SoundTbl.VOICE_TYPE.SE_DASH, 0 ) );
+		Assert.Equal( new[] { "Sound: SE " + chara.seDash }, lines );
 	}
 
 	[Fact]

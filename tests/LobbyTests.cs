@@ -167,21 +167,11 @@ public class LobbyTests : TestGame
 		RunUntil( () => GameObject.Find( "CharaSelMain" ) != null && !CmnWindow.GetInstance().isOpen );
 	}
 
-	[Fact]
-	public void RandomFailsThenChallengeAndBattleUntilTheRivalDrops()
+	// 相手のルームに申し込み（カーソルは INPUT から）、キャラを選び合って最初のラウンドの BATTLE まで
+	static void ChallengeToBattle()
 	{
-		Open();
-		OpenSelect();
-		// 相手がいなければランダムは失敗
-		Move( "Vertical", 1 );
-		Move( "Horizontal", 1 );
-		Press( KeyCode.Return );
-		Answer( "対戦相手が見つかりません" );
-
-		// 相手のルームが一覧に出て、申し込む
 		PhotonRival.OpenRoom( "room-r", "Rival", "Come on", 7 );
 		RunUntil( () => HasRow<LobbyPlayer>( r => r.m_name.text.EndsWith( "Rival (Lv7)" ) && r.m_comment.text.EndsWith( "Come on" ) ) );
-		Move( "Vertical", -1 );
 		Move( "Horizontal", 1 );
 		Assert.True( Lobby.m_cursorList[2].isAct );
 		Press( KeyCode.Return );
@@ -196,6 +186,24 @@ public class LobbyTests : TestGame
 		PhotonRival.RaiseEvent( PhotonController.EVENT_CHARA_SEL, new object[] { (int)ActorSpec.TYPE.REGEN, true } );
 		RunUntil( () => Sent( PhotonController.EVENT_BATTLE_STEP, WAIT_ENEMY ) );
 		Assert.Equal( ActorSpec.TYPE.REGEN, CmnConfig.GetInstance().actorTypeEnemy );
+		PhotonRival.RaiseEvent( PhotonController.EVENT_BATTLE_STEP, WAIT_ENEMY );
+		RunUntil( () => Sent( PhotonController.EVENT_BATTLE_STEP, BATTLE ) );
+	}
+
+	[Fact]
+	public void RandomFailsThenChallengeAndBattleUntilTheRivalDrops()
+	{
+		Open();
+		OpenSelect();
+		// 相手がいなければランダムは失敗
+		Move( "Vertical", 1 );
+		Move( "Horizontal", 1 );
+		Press( KeyCode.Return );
+		Answer( "対戦相手が見つかりません" );
+		Move( "Vertical", -1 );
+
+		// 申し込んで 1ラウンド: 両者の入力で
+		ChallengeToBattle();
 		ActorController myself = null, rival = null;
 		foreach( GameObject go in GameObject.FindGameObjectsWithTag( "Player" ) ) {
 			ActorController ac = go.GetComponent<ActorController>();
@@ -203,10 +211,6 @@ public class LobbyTests : TestGame
 		}
 		Assert.Equal( 2, myself.userId );	// 入った側
 		Assert.Equal( 1, rival.userId );
-
-		// 1ラウンド: 両者の入力で
-		PhotonRival.RaiseEvent( PhotonController.EVENT_BATTLE_STEP, WAIT_ENEMY );
-		RunUntil( () => Sent( PhotonController.EVENT_BATTLE_STEP, BATTLE ) );
 		Vector3 myPos = myself.transform.localPosition, rivalPos = rival.transform.localPosition;
 		Input.SetAxis( "Vertical", 1 );
 		Input.Hold( KeyCode.S );
@@ -226,6 +230,18 @@ public class LobbyTests : TestGame
 		RunUntil( () => Sent( PhotonController.EVENT_BATTLE_STEP, BATTLE ) );
 		PhotonRival.Drop();
 		Answer( "対戦相手がネットワークを切断しました" );
+		Assert.True( CmnConfig.GetInstance().isDisconnectBattle );
+		RunUntil( () => Application.loadedLevelName == "Switch" );
+	}
+
+	[Fact]
+	public void OwnLineCutInBattleShowsTheDisconnectWindow()
+	{
+		Open();
+		OpenSelect();
+		ChallengeToBattle();
+		PhotonRival.CutLocal();
+		Answer( "ネットワークが切断されました" );
 		Assert.True( CmnConfig.GetInstance().isDisconnectBattle );
 		RunUntil( () => Application.loadedLevelName == "Switch" );
 	}

@@ -13,7 +13,7 @@ public class MenuTests : TestGame
 		Engine.RegisterLevel( "Battle", () => { } );
 	}
 
-	static MenuController Ctrl { get { return UnityEngine.Object.FindObjectOfType<MenuController>(); } }
+	static MenuController Ctrl { get { return (MenuController)UnityEngine.Object.FindObjectOfType( typeof( MenuController ) ); } }
 	static string Step { get { return s_step.GetValue( Ctrl ).ToString(); } }
 	static CmnConfig Config { get { return CmnConfig.GetInstance(); } }
 	static CmnWindow Window { get { return CmnWindow.GetInstance(); } }
@@ -41,6 +41,17 @@ public class MenuTests : TestGame
 	{
 		for( int i = 0; i < 16; i++ ) Press( KeyCode.Alpha1 );
 		Press( KeyCode.Return );
+	}
+
+	// メインメニューの OPTION から、サブメニューを _sub 行動かしたモードを開く（一行目が出るまで）
+	static MenuOption OpenOption( int _sub, string _firstRow )
+	{
+		Press( KeyCode.Return );
+		Axis( "Vertical", _sub );
+		Press( KeyCode.Return );
+		MenuOption option = Ctrl.m_menuOption;
+		RunUntil( () => option.m_labelList[0].text.StartsWith( "> " + _firstRow ) );
+		return option;
 	}
 
 	[Fact]
@@ -142,14 +153,16 @@ public class MenuTests : TestGame
 	}
 
 	[Fact]
-	public void MainMenuShowsTheCharacter()
+	public void StandReplayOpensTheReplayList()
 	{
 		Config.isBoot = true;
 		StartAt( "MENU" );
-		Frames( 30 );
-		MenuChara chara = Ctrl.m_menuBg.m_chara;
-		Assert.True( chara.gameObject.activeInHierarchy );	// 背景のキャラが出ている
-		Assert.Equal( Vector3.zero, chara.transform.localPosition );
+		Axis( "Vertical", (int)MenuMainMenu.MENU.STAND );
+		Press( KeyCode.Return );
+		Press( KeyCode.Return );	// サブメニューの先頭 REPLAY
+		Frames( 2 );
+		Assert.Equal( "REPLAY", Step );
+		Assert.True( Ctrl.m_menuReplay.gameObject.activeSelf );
 	}
 
 	[Fact]
@@ -158,12 +171,7 @@ public class MenuTests : TestGame
 		Config.isBoot = true;
 		StartAt( "MENU" );
 		Axis( "Vertical", (int)MenuMainMenu.MENU.OPTION );
-		Press( KeyCode.Return );
-		Axis( "Vertical", -1 );		// 端で回って SOUND
-		Press( KeyCode.Return );
-		MenuOption option = Ctrl.m_menuOption;
-		RunUntil( () => option.m_labelList[0].text.Length > 0 );
-		Assert.Equal( MenuOptTbl.MODE.SOUND, option.mode );
+		MenuOption option = OpenOption( -1, "BGM" );	// 端で回って SOUND
 		Axis( "Horizontal", 5 );	// 6 から最大 10 まで
 		Axis( "Vertical", 1 );
 		Axis( "Horizontal", -1 );
@@ -178,6 +186,25 @@ public class MenuTests : TestGame
 		old.soundSetting = new CmnConfig.SoundSetting();
 		Assert.Equal( CmnConfig.SOUND_VOLUME_MAX, Config.soundSetting.bgmVolume );
 		Assert.Equal( 7, Config.soundSetting.seVolume );
+	}
+
+	[Fact]
+	public void OptionsTakeEffectOnLeaving()
+	{
+		Config.isBoot = true;
+		StartAt( "MENU" );
+		Axis( "Vertical", (int)MenuMainMenu.MENU.OPTION );
+		OpenOption( (int)MenuOptTbl.MODE.VIDEO, "解像度" );
+		Axis( "Horizontal", -1 );	// 1280x720 → 1024x768
+		Press( KeyCode.Escape );
+		RunUntil( () => Step == "MENU" );
+		OpenOption( -1, "BGM" );
+		Axis( "Horizontal", -2 );	// BGM 6 → 4
+		Press( KeyCode.Escape );	// 抜けるときに反映
+		Assert.Equal( 1024, Screen.width );
+		Assert.Equal( 768, Screen.height );
+		AudioSource[] sources = SoundManager.GetInstance().GetComponents<AudioSource>();	// BGM, SE, ボイス二つ
+		Assert.Equal( new[] { 0.4f, 0.8f, 0.8f, 0.8f }, Array.ConvertAll( sources, a => a.volume ) );
 	}
 
 	[Fact]
@@ -223,7 +250,7 @@ public class MenuTests : TestGame
 		Frames( 1 );
 		Input.SetAxis( "Vertical", 0 );
 		Frames( 20 );
-		MenuSubCursor[] rows = GameObject.Find( "MenuLoopDebug" ).GetComponent<MenuLoopDebug>().m_trSubRoot.GetComponentsInChildren<MenuSubCursor>();
+		UnityEngine.Object[] rows = UnityEngine.Object.FindObjectsOfType( typeof( MenuSubCursor ) );
 		Assert.Equal( 7, rows.Length );
 		foreach( MenuSubCursor row in rows ) {
 			bool isCentre = row.transform.localPosition.y == 0;

@@ -98,7 +98,7 @@ public class ReplayTests : TestGame
 	static MenuController OpenMenuReplay()
 	{
 		Engine.Load( "Menu" );
-		MenuController menu = UnityEngine.Object.FindObjectOfType<MenuController>();
+		MenuController menu = (MenuController)UnityEngine.Object.FindObjectOfType( typeof( MenuController ) );
 		s_step.SetValue( menu, Enum.Parse( s_step.FieldType, "REPLAY" ) );
 		Frames( 2 );
 		return menu;
@@ -110,7 +110,7 @@ public class ReplayTests : TestGame
 		WriteReplay( "20260101_100000_BYAKUSHIKI_REGEN.rep", ActorSpec.TYPE.BYAKUSHIKI, ActorSpec.TYPE.REGEN );
 		WriteReplay( "20260102_100000_SHENLONG_REVIVE.rep", ActorSpec.TYPE.SHENLONG, ActorSpec.TYPE.REVIVE );
 		OpenMenuReplay();
-		MenuReplay menuReplay = UnityEngine.Object.FindObjectOfType<MenuReplay>();
+		MenuReplay menuReplay = (MenuReplay)UnityEngine.Object.FindObjectOfType( typeof( MenuReplay ) );
 		Assert.StartsWith( "> 20260102_100000_SHENLONG_REVIVE\n  20260101", menuReplay.m_labelList.text );
 
 		Press( KeyCode.DownArrow );
@@ -130,7 +130,7 @@ public class ReplayTests : TestGame
 	public void MenuReplayWithoutFilesIgnoresDecideAndReturnsOnCancel()
 	{
 		MenuController menu = OpenMenuReplay();
-		MenuReplay menuReplay = UnityEngine.Object.FindObjectOfType<MenuReplay>();
+		MenuReplay menuReplay = (MenuReplay)UnityEngine.Object.FindObjectOfType( typeof( MenuReplay ) );
 		Press( KeyCode.Return );
 		Frames( 2 );
 		Assert.Equal( "REPLAY", s_step.GetValue( menu ).ToString() );

@@ -18,6 +18,7 @@ public static class BattleScene
 		bc.m_seqBegin = BuildBegin( ui );
 		bc.m_seqPause = Seq<BattleSeqPause>( ui, "BattleSeqPause" );
 		bc.m_seqPause.m_labelList = Labels( bc.m_seqPause.transform, "Menu", 2 );
+		bc.m_seqPause.m_menuText = new string[] { "RESUME", "END" };
 		bc.m_seqResult = BuildResult( ui );
 		bc.m_seqTotalResult = BuildTotalResult( ui );
 		bc.m_seqExp = Seq<BattleSeqExp>( ui, "BattleSeqExp" );
@@ -26,6 +27,7 @@ public static class BattleScene
 		bc.m_seqTrophy = BuildTrophy( ui );
 		bc.m_seqContinue = Seq<BattleSeqContinue>( ui, "BattleSeqContinue" );
 		bc.m_seqContinue.m_labelList = Labels( bc.m_seqContinue.transform, "Menu", 2 );
+		bc.m_seqContinue.m_menuText = new string[] { "RETRY", "END" };
 		SceneParts.Label( bc.m_seqContinue.transform, "Title", "CONTINUE?" );
 
 		bc.m_goCurtain = SceneParts.Anim( ui, "Curtain", "BattleCurtainFadeIn" ).gameObject;

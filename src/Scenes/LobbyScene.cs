@@ -13,7 +13,7 @@ public static class LobbyScene
 		List<Transform> parts = new List<Transform>();
 
 		// 名前入力
-		UIInput nameInput = Input( "NameInput" );
+		UIInput nameInput = TextInput( "NameInput" );
 		LobbyNameEntry nameEntry = SceneParts.Child( null, "LobbyNameEntry" ).AddComponent<LobbyNameEntry>();
 		nameEntry.m_input = nameInput;
 		nameInput.transform.parent = nameEntry.transform;
@@ -74,7 +74,7 @@ public static class LobbyScene
 
 	private static LobbyInput InputButton( string _name, string _text, LobbyInput.MODE _mode, LobbyMessageList _messageList )
 	{
-		UIInput input = Input( "Input" );
+		UIInput input = TextInput( "Input" );
 		LobbyInput btn = Button<LobbyInput>( _name, _text );
 		input.transform.parent = btn.transform;
 		btn.m_input = input;
@@ -97,7 +97,7 @@ public static class LobbyScene
 		return btn;
 	}
 
-	private static UIInput Input( string _name )
+	private static UIInput TextInput( string _name )
 	{
 		return SceneParts.Child( null, _name ).AddComponent<UIInput>();
 	}

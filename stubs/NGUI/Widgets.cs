@@ -62,7 +62,7 @@ public class UICamera : MonoBehaviour
 	}
 }
 
-/// <summary>NGUI's HUD example: follows its target.</summary>
+/// <summary>Plain stand-in for NGUI's HUD example: holds the target it is given; no drawing, no following.</summary>
 public class UnitHUD : MonoBehaviour
 {
 	public Transform target;

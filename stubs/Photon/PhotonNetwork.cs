@@ -50,15 +50,9 @@ public static class PhotonNetwork
 		string name = roomName ?? System.Guid.NewGuid().ToString();
 		PhotonHandler.Queue( delegate {
 			if( connectionStateDetailed != PeerState.Joining ) return;
-			if( Find( name ) != null ) {
-				connectionStateDetailed = PeerState.JoinedLobby;
-				PhotonHandler.Send( "OnPhotonCreateRoomFailed" );
-				return;
-			}
 			Room r = new Room( name, maxPlayers, customRoomProperties );
 			s_rooms.Add( r );
 			Enter( r );
-			PhotonHandler.Send( "OnCreatedRoom" );
 			PhotonHandler.Send( "OnJoinedRoom" );
 		} );
 	}

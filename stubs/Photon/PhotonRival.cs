@@ -1,4 +1,4 @@
-// Plain in-process stand-in for the Photon cloud: a test's second player (another machine), and the cut of this machine's line.
+// Plain in-process stand-in for the Photon cloud: the second player (another machine running the game), played by a test or the host's rival commands, and the cut of this machine's line.
 using System.Collections;
 using System.Collections.Generic;
 

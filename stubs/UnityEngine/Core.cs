@@ -31,7 +31,6 @@ namespace UnityEngine
 			if( go != null ) go.transform.root.gameObject.m_isDontDestroy = true;
 		}
 		public static Object Instantiate( Object original ) { return Engine.Clone( original ); }
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType( typeof( T ) ); }
 		public static Object FindObjectOfType( Type type ) {
 			Object[] all = FindObjectsOfType( type );
 			return all.Length > 0 ? all[0] : null;
@@ -116,19 +115,6 @@ namespace UnityEngine
 			}
 			return list.ToArray();
 		}
-		public T GetComponentInChildren<T>() where T : class {
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : null;
-		}
-		public T[] GetComponentsInChildren<T>( bool includeInactive = false ) where T : class {
-			List<GameObject> tree = new List<GameObject>();
-			m_transform.CollectTree( tree );
-			List<T> list = new List<T>();
-			foreach( GameObject g in tree ) {
-				if( includeInactive || g.activeInHierarchy ) list.AddRange( g.GetComponents<T>() );
-			}
-			return list.ToArray();
-		}
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
@@ -140,12 +126,6 @@ namespace UnityEngine
 		}
 
 		public static GameObject Find( string _name ) {
-			if( _name.Contains( "/" ) ) {
-				string[] parts = _name.TrimStart( '/' ).Split( new[] { '/' }, 2 );
-				GameObject root = Find( parts[0] );
-				Transform t = root != null ? root.transform.Find( parts[1] ) : null;
-				return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
-			}
 			foreach( GameObject go in Engine.s_objects ) {
 				if( go.name == _name && go.activeInHierarchy ) return go;
 			}
@@ -167,8 +147,6 @@ namespace UnityEngine
 		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 		public T GetComponent<T>() where T : class { return m_gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() where T : class { return m_gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return m_gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>( bool includeInactive = false ) where T : class { return m_gameObject.GetComponentsInChildren<T>( includeInactive ); }
 		public Animation animation { get { return m_gameObject.animation; } }
 		public Collider collider { get { return m_gameObject.collider; } }
 		public Camera camera { get { return m_gameObject.camera; } }
@@ -254,20 +232,15 @@ namespace UnityEngine
 		}
 		public Quaternion rotation {
 			get { return m_parent == null ? localRotation : m_parent.rotation * localRotation; }
-			set { localRotation = m_parent == null ? value : Quaternion.Inverse( m_parent.rotation ) * value; }
+			set { localRotation = value; }	// 親のない物だけが回される
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 lossyScale { get { return m_parent == null ? localScale : Vector3.Scale( m_parent.lossyScale, localScale ); } }
 		public Vector3 position {
 			get { return m_parent == null ? localPosition : m_parent.TransformPoint( localPosition ); }
-			set { localPosition = m_parent == null ? value : m_parent.InverseTransformPoint( value ); }
+			set { localPosition = value; }	// 親のない物だけが動かされる
 		}
 		public Vector3 TransformPoint( Vector3 p ) { return position + rotation * Vector3.Scale( lossyScale, p ); }
-		public Vector3 InverseTransformPoint( Vector3 p ) {
-			Vector3 l = Quaternion.Inverse( rotation ) * ( p - position );
-			Vector3 s = lossyScale;
-			return new Vector3( l.x / s.x, l.y / s.y, l.z / s.z );
-		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public void LookAt( Vector3 target ) {
 			Vector3 d = target - position;

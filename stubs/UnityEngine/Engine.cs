@@ -224,7 +224,7 @@ namespace UnityEngine
 		}
 
 		//---------------------------------------------------------------------
-		// 複製: 公開フィールドと SerializeField を写し、複製内を指す参照は複製側へ付け替える
+		// 複製: 公開フィールドを写し、複製内を指す参照は複製側へ付け替える
 		internal static Object Clone( Object original ) {
 			GameObject src = original as GameObject ?? ( (Component)original ).gameObject;
 			List<GameObject> tree = new List<GameObject>();
@@ -263,7 +263,7 @@ namespace UnityEngine
 			for( Type t = from.GetType(); t != typeof( Component ) && t != null; t = t.BaseType ) {
 				foreach( FieldInfo f in t.GetFields( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) ) {
 					bool isStandIn = f.DeclaringType.Assembly.Equals( typeof( Engine ).Assembly );
-					if( !isStandIn && ( f.IsInitOnly || ( !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null ) || !IsSerialized( f.FieldType ) ) ) continue;
+					if( !isStandIn && ( f.IsInitOnly || !f.IsPublic || !IsSerialized( f.FieldType ) ) ) continue;
 					f.SetValue( to, Remap( f.GetValue( from ), map ) );
 				}
 			}

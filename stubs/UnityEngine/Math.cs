@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static Vector3 right { get { return new Vector3( 1, 0, 0 ); } }
 		public float this[int i] {
 			get { return i == 0 ? x : ( i == 1 ? y : z ); }
-			set { if( i == 0 ) x = value; else if( i == 1 ) y = value; else z = value; }
 		}
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt( sqrMagnitude ); } }
@@ -100,7 +99,6 @@ namespace UnityEngine
 		public static int Abs( int i ) { return Math.Abs( i ); }
 		public static float Min( float a, float b ) { return Math.Min( a, b ); }
 		public static float Max( float a, float b ) { return Math.Max( a, b ); }
-		public static int Min( int a, int b ) { return Math.Min( a, b ); }
 		public static int Max( int a, int b ) { return Math.Max( a, b ); }
 		public static float Atan2( float y, float x ) { return (float)Math.Atan2( y, x ); }
 		public static int FloorToInt( float f ) { return (int)Math.Floor( f ); }
@@ -123,7 +121,6 @@ namespace UnityEngine
 		public static int seed { set { s_rand = new System.Random( value ); } }
 		// 上限は含まない
 		public static int Range( int min, int max ) { return max <= min ? min : s_rand.Next( min, max ); }
-		public static float Range( float min, float max ) { return min + (float)s_rand.NextDouble() * ( max - min ); }
 		public static float value { get { return (float)s_rand.NextDouble(); } }
 	}
 

@@ -69,9 +69,7 @@ namespace UnityEngine
 				case "down": return KeyCode.DownArrow;
 				case "left": return KeyCode.LeftArrow;
 				case "right": return KeyCode.RightArrow;
-				case "enter": return KeyCode.KeypadEnter;
 			}
-			if( name.StartsWith( "joystick button " ) ) return KeyCode.JoystickButton0 + int.Parse( name.Substring( 16 ) );
 			if( Enum.TryParse( name, true, out k ) ) return k;
 			throw new ArgumentException( "Input Key named: " + name + " is unknown" );
 		}
@@ -106,8 +104,7 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static int s_level = 3;
-		public static void SetQualityLevel( int level ) { s_level = level; }
+		public static void SetQualityLevel( int level ) { }	// 描画がないので何もしない
 	}
 
 	public static class Application
@@ -195,7 +192,6 @@ namespace UnityEngine
 		public string text { get; private set; } = string.Empty;
 		public bool isDone { get { return true; } }
 
-		public WWW( string _url ) : this( _url, null ) { }
 		public WWW( string _url, WWWForm form ) {
 			string server = Environment.GetEnvironmentVariable( "GAME_SERVER" );
 			Uri uri = new Uri( _url );
@@ -205,8 +201,7 @@ namespace UnityEngine
 				return;
 			}
 			try {
-				HttpResponseMessage res = form == null ? s_client.GetAsync( uri ).Result
-					: s_client.PostAsync( uri, new FormUrlEncodedContent( form.fields ) ).Result;
+				HttpResponseMessage res = s_client.PostAsync( uri, new FormUrlEncodedContent( form.fields ) ).Result;
 				text = res.Content.ReadAsStringAsync().Result;
 				if( !res.IsSuccessStatusCode ) error = (int)res.StatusCode + " " + res.ReasonPhrase;
 			} catch( Exception e ) {
@@ -290,5 +285,4 @@ namespace UnityEngine
 	public class BoxCollider : Collider { }
 
 	[AttributeUsage( AttributeTargets.Class )] public class AddComponentMenu : Attribute { public AddComponentMenu( string menuName ) { } }
-	[AttributeUsage( AttributeTargets.Field )] public class SerializeField : Attribute { }
 }
