@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public static class BattleUiLayout
 {
-	private const int WIN_MARK_MAX = 3;		// 勝ち数の印（5ラウンドで3勝）
+	private static readonly int WIN_MARK_MAX = 3;		// 勝ち数の印（5ラウンドで3勝）
 
 	public static BattleCamera BuildCamera( Transform _parent )
 	{
