@@ -168,6 +168,10 @@ public class BattleController : CmnBase {
 					m_seqBegin.SetBegin();
 					break;
 				case STEP.BATTLE:			// 対戦
+					// Resuming from the pause menu goes on with the round and its BGM.
+					if( m_stepHis == STEP.PAUSE ) {
+						break;
+					}
 					Log.Info( "Battle step : battle" );
 					for( int ii=0; ii<m_playerList.Count; ii++ ) {
 						m_playerList[ ii ].SetBegin();

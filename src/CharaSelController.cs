@@ -346,6 +346,7 @@ public class CharaSelController : CmnBase
                         // reopens.
                         if( m_cursor != m_cursorMyself ) {
                             m_charaTexList[m_cursorMyself].tex.gameObject.animation.Play( "CharaSelCharaClose" );
+                            m_charaTexList[m_cursor].tex.gameObject.SetActive( true );
                             m_charaTexList[m_cursor].tex.gameObject.animation.Play( "CharaSelCharaOpen" );
                         }
                     } else {
@@ -455,7 +456,7 @@ public class CharaSelController : CmnBase
 			SoundManager.GetInstance().PlaySe( "se_charasele_enter_01", 0f );
 			
 			// 音声再生
-			SoundManager.GetInstance().PlayVoice( CURSOR_TBL[indexEnemy].type, SoundTbl.VOICE_TYPE.CHARA_SEL, 0 );
+			SoundManager.GetInstance().PlayVoice( CURSOR_TBL[indexEnemy].type, SoundTbl.VOICE_TYPE.CHARA_SEL, 1 );
 
             // 決定表示
             m_goRivalDecide.SetActive(true);

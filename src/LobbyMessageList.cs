@@ -93,6 +93,14 @@ public class LobbyMessageList : CmnBase
 	{
 		if( m_isRequesting ) {
 			m_responceTime += GetDeltaTime();
+			// No reply within TIME_OUT ends the request as a failure, so polling goes on.
+			if( m_responceTime > TIME_OUT ) {
+				StopAllCoroutines();
+				m_isRequesting = false;
+				m_responceTime = 0.0f;
+				m_requestTime = 0.0f;
+				m_isError = true;
+			}
 		}
 		else {
 			// This timer only counts while idle, so a poll starts ten seconds after the last reply
@@ -130,7 +138,7 @@ public class LobbyMessageList : CmnBase
 	private void SetLog( string _log )
 	{
 		m_log = _log;
-		if( m_logList != null ) {
+		if( m_logList != null && m_lastId != 0 ) {
 			// Later replies are added to the existing list. An empty parse leaves the rows and the
 			// last id as they were.
 			List<LobbyMessageParser.Log> _logList = LobbyMessageParser.Parse( _log );
@@ -142,7 +150,7 @@ public class LobbyMessageList : CmnBase
 			}
 		}
 		else {
-			// The first reply (or one after the list was never created) becomes the list itself.
+			// A reply asked from id 0 holds the list from the start, so it becomes the list itself.
 			m_logList = LobbyMessageParser.Parse( _log );
 		}
 		if( m_messageList != null ) {
@@ -214,6 +222,7 @@ Log.Info( "Request Lobby Server" );
 		else {
 			SetLog( www.text );
 		}
+		www.Dispose();
 	}
 	#endregion
 }

@@ -97,11 +97,11 @@ public class LobbyPlayerList : LobbyBtn
 		if( isAct && m_cursorTime <= 0.0f && m_playerList != null ) {
 			int _cursor = m_cursor;
 			// A stick push past 0.8 moves up (the index goes down) and wraps from the top to the
-			// last row.
+			// last row; an empty list keeps it at 0.
 			if( Input.GetAxis( "Vertical" ) > CURSOR_RATE ) {
 				m_cursor--;
 				if( m_cursor < 0 ) {
-					m_cursor = m_playerList.Count - 1;
+					m_cursor = Mathf.Max( m_playerList.Count - 1, 0 );
 				}
 				m_cursorTime = CURSOR_TIME;
 			}

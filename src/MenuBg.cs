@@ -73,6 +73,7 @@ public class MenuBg : CmnBase
 		}
 		m_goRoot.SetActive( true );
 		m_chara.SetShow();
+		m_isEnd = false;
 	}
 
 	//-------------------------------------------------------------------------
@@ -82,7 +83,7 @@ public class MenuBg : CmnBase
 	//-------------------------------------------------------------------------
 	public void SetEnd()
 	{
-		// Runs once. m_isEnd is never cleared here, so a later SetEnd does nothing.
+		// Runs once for each SetBegin, which clears m_isEnd.
 		if( m_isEnd ) {
 			return;
 		}

@@ -39,6 +39,7 @@ public class MenuLogo : MenuBase
 		SetTweenAlpha( m_goBg, ref m_bgAnim, 1, 1, 1, UITweener.Method.EaseIn );
 		
 		m_isEnd = false;
+		m_isDecide = false;
 	}
 	
 	private void Start()

@@ -242,9 +242,10 @@ public class BattleTests : TestGame
 		Frames( 120 );
 		Assert.Equal( remain, frontend.remainTime );
 		Press( KeyCode.Return );	// RESUME
-		RunUntil( () => Logged( "Battle step : battle" ) );
-		Assert.Equal( 1.0f, Time.timeScale );
+		RunUntil( () => Time.timeScale == 1.0f );
 		Assert.Null( GameObject.Find( "BattleSeqPause" ) );
+		Frames( 120 );
+		Assert.True( frontend.remainTime < remain );
 
 		Press( KeyCode.Escape );
 		RunUntil( () => GameObject.Find( "BattleSeqPause" ) != null );

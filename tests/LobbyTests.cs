@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -120,6 +124,50 @@ public class LobbyTests : TestGame
 		Assert.Contains( "Testerさん(Lv1)がログアウトしました", new WWW( "http://127.0.0.1/ISChatServer/chatRoomGetMessageList", form ).text );
 	}
 
+	static string Row( string _mes ) { return "{\"userName\":\"Rival\",\"message\":\"" + _mes + "\",\"date\":\"2026/12/14 10:00:00\"}"; }
+
+	[Fact]
+	public void ReplyWithoutLastIdAddsNoRowTwice()
+	{
+		// 一覧は送られた ID より新しい分だけ: 2件目は2回目の取得から出て、その返事にだけ最終 ID が無い
+		int port = FreePort();
+		HttpListener server = new HttpListener();
+		server.Prefixes.Add( "http://127.0.0.1:" + port + "/" );
+		server.Start();
+		int polls = 0;
+		new Thread( () => {
+			while( server.IsListening ) {
+				HttpListenerContext c;
+				try { c = server.GetContext(); } catch( Exception ) { return; }
+				string path = c.Request.Url.AbsolutePath, reply = path.EndsWith( "systemVersionGetter" ) ? "1.02" : "OK";
+				if( path.EndsWith( "chatRoomGetMessageList" ) ) {
+					int from = int.Parse( Regex.Match( new StreamReader( c.Request.InputStream ).ReadToEnd(), "pklstid=(\\d+)" ).Groups[1].Value );
+					List<string> rows = new List<string>();
+					if( ++polls > 1 && from < 2 ) rows.Add( Row( "second" ) );
+					if( from < 1 ) rows.Add( Row( "first" ) );
+					reply = "{\"messageList\":[" + string.Join( ",", rows ) + "]" + ( polls == 2 ? "" : ",\"lastedId\":" + ( polls > 1 ? 2 : 1 ) ) + "}";
+				}
+				byte[] bytes = Encoding.UTF8.GetBytes( reply );
+				c.Response.OutputStream.Write( bytes, 0, bytes.Length );
+				c.Response.Close();
+			}
+		} ) { IsBackground = true }.Start();
+		try {
+			Environment.SetEnvironmentVariable( "GAME_SERVER", "127.0.0.1:" + port );
+			CmnConfig.GetInstance().battleMode = CmnConfig.BATTLE_MODE.NETWORK;
+			CmnConfig.GetInstance().playerSetting.name = "Tester";
+			Engine.Load( "Battle" );
+			OpenSelect();
+			RunUntil( () => polls >= 4 );
+			Engine.Frame();
+			foreach( string mes in new[] { "first", "second" } ) {
+				Assert.Single( UnityEngine.Object.FindObjectsOfType( typeof( LobbyMessageLog ) ), r => ( (LobbyMessageLog)r ).m_message.text.EndsWith( mes ) );
+			}
+		} finally {
+			server.Close();
+		}
+	}
+
 	[Fact]
 	public void AnotherVersionGivesTheUpdateNotice()
 	{
@@ -200,6 +248,15 @@ public class LobbyTests : TestGame
 		Move( "Horizontal", 1 );
 		Press( KeyCode.Return );
 		Answer( "対戦相手が見つかりません" );
+		Move( "Vertical", -1 );
+
+		// 一覧の相手が去った直後に上を押しても、次に来た相手を選べる
+		PhotonRival.OpenRoom( "room-r", "Rival", "Come on", 7 );
+		RunUntil( () => HasRow<LobbyPlayer>( r => true ) );
+		Move( "Horizontal", 1 );
+		PhotonRival.Leave();
+		RunUntil( () => !HasRow<LobbyPlayer>( r => true ) );
+		Move( "Vertical", 1 );
 		Move( "Vertical", -1 );
 
 		// 申し込んで 1ラウンド: 両者の入力で

@@ -50,14 +50,20 @@ public abstract class TestGame : IDisposable
 	/// <summary>The server stand-in on a free port of this machine, with GAME_SERVER pointing at it.</summary>
 	protected static Server.GameServer StartServer( string _version )
 	{
-		TcpListener l = new TcpListener( IPAddress.Loopback, 0 );
-		l.Start();
-		int port = ( (IPEndPoint)l.LocalEndpoint ).Port;
-		l.Stop();
+		int port = FreePort();
 		Server.GameServer server = new Server.GameServer( port, _version );
 		server.Start();
 		Environment.SetEnvironmentVariable( "GAME_SERVER", "127.0.0.1:" + port );
 		return server;
+	}
+
+	protected static int FreePort()
+	{
+		TcpListener l = new TcpListener( IPAddress.Loopback, 0 );
+		l.Start();
+		int port = ( (IPEndPoint)l.LocalEndpoint ).Port;
+		l.Stop();
+		return port;
 	}
 
 	protected static void Frames( int n )

@@ -188,6 +188,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine( IEnumerator routine ) { return Engine.StartCoroutine( this, routine ); }
+		public void StopAllCoroutines() { foreach( Coroutine co in Engine.s_coroutines ) if( co.m_owner == this ) co.m_isDone = true; }
 		public static void print( object message ) { Debug.Log( message ); }
 	}
 

@@ -191,6 +191,7 @@ namespace UnityEngine
 		public string error { get; private set; }
 		public string text { get; private set; } = string.Empty;
 		public bool isDone { get { return true; } }
+		public void Dispose() { }	// 応答は受け取り済みで、放すものは無い
 
 		public WWW( string _url, WWWForm form ) {
 			string server = Environment.GetEnvironmentVariable( "GAME_SERVER" );
