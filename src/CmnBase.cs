@@ -33,11 +33,11 @@ public class CmnBase : MonoBehaviour
 	/// </summary>
 	protected static float GetDeltaTime()
 	{
-		const float MIN_DELTA_TIME = 1.0f;
+		const float MAX_DELTA_TIME = 1.0f;
 
 		float deltaTime = Time.deltaTime;
-		if( deltaTime > MIN_DELTA_TIME ) {
-			deltaTime = MIN_DELTA_TIME;
+		if( deltaTime > MAX_DELTA_TIME ) {
+			deltaTime = MAX_DELTA_TIME;
 		}
 		return deltaTime;
 	}

@@ -100,7 +100,7 @@ public class LobbyController : CmnBase
     /// Counted separately from m_stepTime because RequestVerCheck resets it when the request starts
     /// and again when it ends.
     /// </summary>
-    private float m_responceTime;
+    private float m_responseTime;
     private readonly float TIME_OUT = 30f;
     private bool m_isServerError = false;
     private bool m_isNeedVerUp = false;
@@ -352,8 +352,8 @@ public class LobbyController : CmnBase
 
                 // The timeout keeps counting even after the request has finished, but by then the
                 // step has already changed.
-                m_responceTime += GetDeltaTime();
-                if (m_responceTime > TIME_OUT)
+                m_responseTime += GetDeltaTime();
+                if (m_responseTime > TIME_OUT)
                 {
                     m_step = STEP.CANT_CONNECT;
                 }
@@ -783,7 +783,7 @@ public class LobbyController : CmnBase
         Log.Info("Request VersionCheck Server");
 
         m_isRequesting = true;
-        m_responceTime = 0f;
+        m_responseTime = 0f;
 
         m_isServerError = false;
         m_isNeedVerUp = false;
@@ -797,7 +797,7 @@ public class LobbyController : CmnBase
         yield return www;
 
         m_isRequesting = false;
-        m_responceTime = 0f;
+        m_responseTime = 0f;
 
         if (string.IsNullOrEmpty(www.error) == false)
         {

@@ -16,7 +16,7 @@ public class LobbyMessageList : CmnBase
 	private List<LobbyMessageParser.Log> m_logList;
 	private List<LobbyMessageLog> m_messageList;
 	private bool m_isRequesting;
-	private float m_responceTime;
+	private float m_responseTime;
 	private float m_requestTime;
 	private int m_lastId;
 	private bool m_isError;
@@ -92,12 +92,12 @@ public class LobbyMessageList : CmnBase
 	void Update()
 	{
 		if( m_isRequesting ) {
-			m_responceTime += GetDeltaTime();
+			m_responseTime += GetDeltaTime();
 			// No reply within TIME_OUT ends the request as a failure, so polling goes on.
-			if( m_responceTime > TIME_OUT ) {
+			if( m_responseTime > TIME_OUT ) {
 				StopAllCoroutines();
 				m_isRequesting = false;
-				m_responceTime = 0.0f;
+				m_responseTime = 0.0f;
 				m_requestTime = 0.0f;
 				m_isError = true;
 			}
@@ -199,7 +199,7 @@ Log.Info( "Request Lobby Server" );
 		// Set before yielding so that RequestLog and Update do not start a second request.
 		m_isRequesting = true;
 		// WWW 作成.
-		m_responceTime = 0.0f;
+		m_responseTime = 0.0f;
 		WWWForm form = new WWWForm();
 		form.AddField( "pkrmid", 1 );
 		form.AddField( "pkun", SystemInfo.deviceUniqueIdentifier );
@@ -211,7 +211,7 @@ Log.Info( "Request Lobby Server" );
 		yield return www;
 
 		m_isRequesting = false;
-		m_responceTime = 0.0f;
+		m_responseTime = 0.0f;
 		// Reset on both success and failure, so the next poll waits a full span after this reply.
 		m_requestTime = 0.0f;
 		if (!string.IsNullOrEmpty(www.error))

@@ -95,13 +95,13 @@ public class MenuLoopDebug : MenuBase
 		}
 	}
 	
-	private void AddSubCursor( string _name, int _locY, bool _isActice )
+	private void AddSubCursor( string _name, int _locY, bool _isActive )
 	{
 		GameObject goCursor = Instantiate( m_subCursorPrefab ) as GameObject;
 		MenuSubCursor cursor = goCursor.transform.GetSafeComponent<MenuSubCursor>();
 		cursor.transform.parent = m_trSubRoot;
 		
-		cursor.SetOpen( _name, _locY, _isActice, m_subCursorList.Count * SUB_CURSOR_DELAY );
+		cursor.SetOpen( _name, _locY, _isActive, m_subCursorList.Count * SUB_CURSOR_DELAY );
 		
 		m_subCursorList.Add( cursor );
 	}
