@@ -603,11 +603,11 @@ public class BattleController : CmnBase {
 		if( CmnConfig.GetInstance().isActorDecideMyself == true ) {
 			// A confirmed choice that is still NO becomes a random character. Offline, the enemy
 			// is filled in the same way. Online, the enemy comes from the rival.
-			if( CmnConfig.GetInstance().actorTypeMyself == (int)ActorSpec.TYPE.NO ) {
+			if( CmnConfig.GetInstance().actorTypeMyself == ActorSpec.TYPE.NO ) {
 				CmnConfig.GetInstance().actorTypeMyself = (ActorSpec.TYPE)Random.Range( 1, 7 );
 			}
 			if( ( CmnConfig.GetInstance().battleMode != CmnConfig.BATTLE_MODE.NETWORK ) &&
-				( CmnConfig.GetInstance().actorTypeEnemy == (int)ActorSpec.TYPE.NO ) ) {
+				( CmnConfig.GetInstance().actorTypeEnemy == ActorSpec.TYPE.NO ) ) {
 				CmnConfig.GetInstance().actorTypeEnemy = (ActorSpec.TYPE)Random.Range( 1, 7 );
 			}
 		}

@@ -309,7 +309,7 @@ public class CmnConfig : MonoSingleton<CmnConfig>
 		SetSettings();
 		
 		// インスタンス.
-		CmnSpec spec = Singleton<CmnSpec>.GetInstance();
+		Singleton<CmnSpec>.GetInstance();
 	}
 	
 	/// <summary>
