@@ -476,9 +476,9 @@ public class BattleController : CmnBase {
 			CmnConfig.GetInstance().actorTypeEnemy = tournament.rivalTbl[ CmnConfig.GetInstance().battleRecord.tournamentBattleNum ];
 		}
 		if( CmnConfig.GetInstance().battleMode == CmnConfig.BATTLE_MODE.DEMO ) {
-			// Random.Range(1, 7) gives types 1 to 6 and never gives 0.
-			CmnConfig.GetInstance().actorTypeMyself = (ActorSpec.TYPE)Random.Range( 1, 7 );
-			CmnConfig.GetInstance().actorTypeEnemy = (ActorSpec.TYPE)Random.Range( 1, 7 );
+			// Random.Range(1, MAX) gives types 1 to 6 and never gives 0.
+			CmnConfig.GetInstance().actorTypeMyself = (ActorSpec.TYPE)Random.Range( 1, (int)ActorSpec.TYPE.MAX );
+			CmnConfig.GetInstance().actorTypeEnemy = (ActorSpec.TYPE)Random.Range( 1, (int)ActorSpec.TYPE.MAX );
 		}
 		Log.Info( "Myself: " + CmnConfig.GetInstance().actorTypeMyself );
 		Log.Info( "Enemy: " + CmnConfig.GetInstance().actorTypeEnemy );
@@ -604,11 +604,11 @@ public class BattleController : CmnBase {
 			// A confirmed choice that is still NO becomes a random character. Offline, the enemy
 			// is filled in the same way. Online, the enemy comes from the rival.
 			if( CmnConfig.GetInstance().actorTypeMyself == ActorSpec.TYPE.NO ) {
-				CmnConfig.GetInstance().actorTypeMyself = (ActorSpec.TYPE)Random.Range( 1, 7 );
+				CmnConfig.GetInstance().actorTypeMyself = (ActorSpec.TYPE)Random.Range( 1, (int)ActorSpec.TYPE.MAX );
 			}
 			if( ( CmnConfig.GetInstance().battleMode != CmnConfig.BATTLE_MODE.NETWORK ) &&
 				( CmnConfig.GetInstance().actorTypeEnemy == ActorSpec.TYPE.NO ) ) {
-				CmnConfig.GetInstance().actorTypeEnemy = (ActorSpec.TYPE)Random.Range( 1, 7 );
+				CmnConfig.GetInstance().actorTypeEnemy = (ActorSpec.TYPE)Random.Range( 1, (int)ActorSpec.TYPE.MAX );
 			}
 		}
 		m_charaSelActorTypeMyself = CmnConfig.GetInstance().actorTypeMyself;

@@ -290,7 +290,7 @@ public class MenuController : MenuBase
 	
 	private void PlayTitleCall()
 	{
-		int charaId = UnityEngine.Random.Range( 1, 7 );
+		int charaId = UnityEngine.Random.Range( 1, (int)ActorSpec.TYPE.MAX );
 		SoundManager.GetInstance().PlayVoice( ( ActorSpec.TYPE )charaId, SoundTbl.VOICE_TYPE.TITLE, 0 );
 	}
 	

@@ -50,8 +50,8 @@ public class VersusController : CmnBase
 
     private STEP            m_step = STEP.WAIT_AB;
 
-    private ActorSpec.TYPE[]    m_playerTypes = new ActorSpec.TYPE[2];
-    private bool[]              m_isPlayVoices = new bool[2];
+    private ActorSpec.TYPE[]    m_playerTypes = new ActorSpec.TYPE[CmnConfig.PLAYER_MAX];
+    private bool[]              m_isPlayVoices = new bool[CmnConfig.PLAYER_MAX];
     private float               m_voiceTime = 0.0f;
     /// <summary>
     /// When a caller sets this false, the MAIN step holds after its animation until it is set back
@@ -71,8 +71,8 @@ public class VersusController : CmnBase
         {
             // Random.Range with ints excludes the upper bound, so types 1 to 6 are picked. The
             // opponent is rerolled too, only when the player chose Random.
-            m_playerTypes[0] = (ActorSpec.TYPE)Random.Range( 1, 7 );    // NO～DUMMYまで -1
-            m_playerTypes[1] = (ActorSpec.TYPE)Random.Range( 1, 7 );
+            m_playerTypes[0] = (ActorSpec.TYPE)Random.Range( 1, (int)ActorSpec.TYPE.MAX );    // NO～DUMMYまで -1
+            m_playerTypes[1] = (ActorSpec.TYPE)Random.Range( 1, (int)ActorSpec.TYPE.MAX );
         }
 
         string nameMyself = Singleton<CmnSpec>.GetInstance().GetActorSpec( m_playerTypes[0] ).charaName;
@@ -169,8 +169,8 @@ public class VersusController : CmnBase
         m_voiceTime += GetDeltaTime();
 
         for( int i=0; i<CmnConfig.PLAYER_MAX; ++i ) {
-            // Voices start 0 s and 2 s into MAIN, one time each. PLAYER_VOICE_TIME and the arrays
-            // hold two entries, so CmnConfig.PLAYER_MAX must not go above 2.
+            // Voices start 0 s and 2 s into MAIN, one time each. PLAYER_VOICE_TIME holds two
+            // entries, so CmnConfig.PLAYER_MAX must not go above 2.
             if( !m_isPlayVoices[i] && m_voiceTime > PLAYER_VOICE_TIME[i] ) {
                 SoundManager.GetInstance().PlayVoice( m_playerTypes[i], SoundTbl.VOICE_TYPE.VERSUS, i );
                 m_isPlayVoices[i] = true;
